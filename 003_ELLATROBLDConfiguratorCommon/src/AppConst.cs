@@ -14,6 +14,21 @@ namespace ELLATRO.BLDConfigurator.Common
         public const byte Download_NAK = 0x15;
 
         /// <summary>
+        /// ACL command that makes the drive take the next block and its checksum as its parameters.
+        /// </summary>
+        public const string REMOTE_MODE_DOWNLOAD_BLD = "! ac;BL=";
+
+        /// <summary>
+        /// The memory register read by the baud-rate probe.
+        /// </summary>
+        public const int ShareMemoryIndexAshare = 1;
+
+        /// <summary>
+        /// The drive's reply text to a command it did not understand.
+        /// </summary>
+        public const string CommunicationError_Help = "?";
+
+        /// <summary>
         /// Mode byte 0x0B (11) selects velocity control.
         /// </summary>
         public const byte VelControlModel = 0x0B;     //11;                       //velocity control mode
