@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -24,7 +25,9 @@ namespace ELLATRO.Globalization
         /// </summary>
         public static void SetCurrentLanguage(string name)
         {
-            string folder = Path.Combine(Path.GetDirectoryName(typeof(Language).Assembly.Location), "Globalization");
+            // CodeBase, not Location: a shadow-copied assembly's Location is the copy's folder.
+            string assembly = new Uri(typeof(Language).Assembly.CodeBase).LocalPath;
+            string folder = Path.Combine(Path.GetDirectoryName(assembly), "Globalization");
             XmlDocument document = new XmlDocument();
             document.Load(Path.Combine(folder, (name == "zh-CN" ? "zh-CN" : "English") + ".xml"));
             Messages.Clear();
