@@ -35,7 +35,7 @@ class Drive:
         self.faults = bytes((a.faults + [0] * 16)[:16])
         self.block = open(a.block, "rb").read() if a.block else bytes(182)
         self.factory, self.staged = self.block, None
-        self.values = {"TOQ": 0, "SCL_AUTO_EN": 0}
+        self.values = {"TOQ": 0, "SCL_AUTO_EN": 0, "PE": 0}
         self.values.update(("M%d" % i, 0) for i in range(10))
         self.dtr = self.status_reg = False
         self.expect, self.deadline = 0, 0.0

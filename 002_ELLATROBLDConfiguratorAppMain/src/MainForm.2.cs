@@ -1,6 +1,5 @@
 using ELLATRO.BLDConfigurator.Model;
 using System;
-using ELLATRO.BLDConfigurator.Properties;
 using ELLATRO.BLDConfigurator.Common;
 using ELLATRO.Globalization;
 using ELLATRO.Utility;
@@ -72,7 +71,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //1
             data.CurrentGain = this.currentGainBar.Value;
             //2
-            data.CurrentIntegGain = this.mCKSLO75tK.Value;
+            data.CurrentIntegGain = this.currentIntegralGainBar.Value;
             //3
             data.VelocityModeGain = this.filterTrackBar.Value;
             //4
@@ -140,18 +139,18 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // 协议类型
 
 
-            if ((ComboBoxItem)this.x5M0OMcske.SelectedItem == null)
+            if ((ComboBoxItem)this.baudRateComboBox.SelectedItem == null)
             {
                 return null;
             }
 
             // The protocol number is 1-based, so the first list entry is sent as 1.
-            data.Protocol = Convert.ToUInt32(this.x5M0OMcske.SelectedIndex + 1);
+            data.Protocol = Convert.ToUInt32(this.baudRateComboBox.SelectedIndex + 1);
 
             var option = (AppEnum.OutputOption)this.firstOutputSettings.OutputOption;
             data.OutputOption1 = (int)option;
 
-            option = (AppEnum.OutputOption)this.AAL0w6Anca.OutputOption;
+            option = (AppEnum.OutputOption)this.secondOutputSettings.OutputOption;
             data.OutputOption2 = (int)option;
 
             data.CurrentSetFlag = Convert.ToInt32(this.currentLoopList.SelectedValue);
@@ -165,7 +164,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //23
             data.VelocitySetting4 = this.searchSpeedEditor.Value * 240.0;
             //24
-            data.VelocitySetting5 = this.Id9yB3Mbin.Value * 240.0;
+            data.VelocitySetting5 = this.velocitySetting5Editor.Value * 240.0;
             //25
             data.VelocitySetting6 = this.homeSpeedEditor.Value * 240.0;
             //26
@@ -225,7 +224,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
             #region --- 2011年4月27日 修改---
 
-            data.VelocityErrorRange = this.kwvSichtD6.Value * 240.0;
+            data.VelocityErrorRange = this.velocityErrorRangeEditor.Value * 240.0;
 
             ComboBoxItem groupItem = (ComboBoxItem)this.commPortCombo.SelectedItem;
 
@@ -271,7 +270,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //47
             data.MotorWeakenCurrent = Convert.ToInt32(this.loopDelayValue.Value);
             //48
-            data.MotorWeakenGain = Convert.ToInt32(this.hH50DEZG6G.Value);
+            data.MotorWeakenGain = Convert.ToInt32(this.fluxWeakeningGainBox.Value);
             //49
             data.MotorWeakenIntegGain = Convert.ToInt32(this.loopGainValue.Value);
             //50
@@ -289,7 +288,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //56
             data.HallAngleCW6 = Convert.ToUInt32(this.gainValue.Value);
             //57
-            data.HallAngleCCW1 = Convert.ToUInt32(this.DNISewiDqt.Value);
+            data.HallAngleCCW1 = Convert.ToUInt32(this.hallAngleCcw1Box.Value);
             //58
             data.HallAngleCCW2 = Convert.ToUInt32(this.gearRatioValue.Value);
             //59

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using ELLATRO.BLDConfigurator.BLL;
 using ELLATRO.BLDConfigurator.Common;
-using ELLATRO.BLDConfigurator.Common.AppManage;
 using ELLATRO.BLDConfigurator.Model;
 using ELLATRO.Communication;
 using ELLATRO.ControlHelper;
@@ -269,13 +268,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // look the same in the form. For example, protocol 3 selects index 2.
                     if (protocol == 0u || protocol >= 6u)
                     {
-                        this.protocolCombo.SelectedIndex = 0;
+                        this.baudRateComboBox.SelectedIndex = 0;
                     }
                     else
                     {
                         // The subtraction is unsigned, but the guard above keeps protocol between
                         // 1 and 5, so it cannot wrap. The cast to int always yields 0 to 4.
-                        this.protocolCombo.SelectedIndex = (int)(protocol - 1u);
+                        this.baudRateComboBox.SelectedIndex = (int)(protocol - 1u);
                     }
                     int outputPolarity = bldData.OutputPolarity;
                     // WaveSpeed is divided in integer arithmetic, so the fraction is dropped
@@ -503,11 +502,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     uint protocol = bldData.Protocol;
                     if (protocol == 0u || protocol >= 6u)
                     {
-                        this.protocolCombo.SelectedIndex = 0;
+                        this.baudRateComboBox.SelectedIndex = 0;
                     }
                     else
                     {
-                        this.protocolCombo.SelectedIndex = (int)(protocol - 1u);
+                        this.baudRateComboBox.SelectedIndex = (int)(protocol - 1u);
                     }
                     int outputPolarity = bldData.OutputPolarity;
                     int num = bldData.WaveSpeed / 240;

@@ -1,7 +1,7 @@
 namespace ELLATRO.BLDConfigurator.AppMain
 {
     using ELLATRO.BLDConfigurator.Common;
-    using ELLATRO.BLDConfigurator.Common.AppEnum;
+    using static ELLATRO.BLDConfigurator.Common.AppEnum;
     using ELLATRO.BLDConfigurator.AppMain.Properties;
     using ELLATRO.BLDConfigurator.BLL;
     using ELLATRO.BLDConfigurator.Model;
@@ -40,7 +40,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 this.communicationSettings.CommunicatinoTypeChanged += new EventHandler(this.OnCommunicationTypeChanged);
                 this.communicationSettings.SerialPortChanged += new EventHandler(this.ConnectPort);
                 this.communicationSettings.RS485AddressChanged += new EventHandler(this.ApplyRs485Address);
-                MyComboxHelper.BindComboBox(this.deviceComboBox, AppSettings.DriveList, "IntItem", "StrItem", "VALUE ASC", false, string.Empty);
+                MyComboxHelper.BindComboBox(this.deviceComboBox, AppSettings.DriveList, "DriveName_NM", "ModelNumber_NR", "SubModelNumber_NR", false, string.Empty);
                 this.communicationSettings.EnumRS485Address = typeof(RS485Address);
                 ComboBoxHelper.BindComboBox(this.commPortCombo, typeof(RS485Group));
                 ComboBoxHelper.BindComboBox(this.rs485AddressComboBox, typeof(RS485Address));
@@ -121,9 +121,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 this.inputStatusList.SetStatus(i, StatusList.StatusColor.Silver);
             }
-            for (int i = 0; i < this.qyESkIGwot.Count; i++)
+            for (int i = 0; i < this.outStatusList.Count; i++)
             {
-                this.qyESkIGwot.SetStatus(i, StatusList.StatusColor.Silver);
+                this.outStatusList.SetStatus(i, StatusList.StatusColor.Silver);
             }
             this.driveVersionBox.Clear();
             this.SetControlsEnabled(false);
@@ -226,7 +226,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         }
                         this.input5Settings.InputOption = InputoptionX5.StopMoving;
                     }
-                    this.pqb0M4budh.InputOption = InputoptionX6.M0;
+                    this.input6Settings.InputOption = InputoptionX6.M0;
                     this.input7Settings.InputOption = InputoptionX7.M1;
                     this.input8Settings.InputOption = InputoptionX8.M2;
                 }
@@ -251,7 +251,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         }
                         this.input4Settings.InputOption = InputoptionX4.NotUsed;
                     }
-                    this.pqb0M4budh.InputOption = InputoptionX6.NotUsed;
+                    this.input6Settings.InputOption = InputoptionX6.NotUsed;
                     this.input7Settings.InputOption = InputoptionX7.NotUsed;
                     this.input8Settings.InputOption = InputoptionX8.NotUsed;
                 }
@@ -526,9 +526,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 this.AutoReconnect = false;
                 this.isDataReady = true;
-                this.esly0CeNov.ColorBarCenter = Color.RoyalBlue;
-                this.esly0CeNov.Position = 0;
-                this.esly0CeNov.Refresh();
+                this.progressBar.ColorBarCenter = Color.RoyalBlue;
+                this.progressBar.Position = 0;
+                this.progressBar.Refresh();
                 this.connectButton.Enabled = false;
                 this.refreshButton.Enabled = false;
                 this.PausePolling();
@@ -551,8 +551,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 // The binary read command is only issued after switching the drive into ACL mode.
                 this.EnterAclMode();
                 List<byte> list = this.communication.ExecuteACLCommand("! ac;BL*", num, 0x3e8);
-                this.esly0CeNov.Position += 2;
-                this.esly0CeNov.Refresh();
+                this.progressBar.Position += 2;
+                this.progressBar.Refresh();
                 // A short reply is reported with the received and expected counts and nothing is
                 // loaded into the form.
                 if (list.Count < num)
@@ -594,8 +594,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                             BldDataOld old = (BldDataOld) obj2;
                             this.LoadBldDataOld(old);
                         }
-                        this.esly0CeNov.Position = this.esly0CeNov.PositionMax;
-                        this.esly0CeNov.Refresh();
+                        this.progressBar.Position = this.progressBar.PositionMax;
+                        this.progressBar.Refresh();
                         // Only a complete, checksum-verified load clears the modified flag.
                         this.configModified = false;
                     }
@@ -608,8 +608,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
             finally
             {
                 this.AutoReconnect = true;
-                this.esly0CeNov.Position = 0;
-                this.esly0CeNov.Refresh();
+                this.progressBar.Position = 0;
+                this.progressBar.Refresh();
                 this.ExitAclMode();
                 this.communication.DiscardInBuffer();
                 this.connectButton.Enabled = true;

@@ -14,7 +14,7 @@ using System.Xml;
 using System.Reflection;
 using System.Drawing.Printing;
 using ELLATRO.Utility;
-using ELLATRO.BLDConfigurator.Common.AppEnum;
+using static ELLATRO.BLDConfigurator.Common.AppEnum;
 namespace ELLATRO.BLDConfigurator.AppMain
 {
     /// <summary>
@@ -67,7 +67,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         refreshButton.Enabled = true;
                         connectButton.Enabled = true;
-                        esly0CeNov.Position = 0;
+                        progressBar.Position = 0;
                         return;
                     }
                 }
@@ -75,14 +75,14 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 // Stale bytes from polling are dropped so the reply to the package is not confused
                 // with an earlier response.
                 communication.DiscardInBuffer();
-                esly0CeNov.ColorBarCenter = Color.Purple;
-                esly0CeNov.Position = 0;
-                esly0CeNov.Refresh();
+                progressBar.ColorBarCenter = Color.Purple;
+                progressBar.Position = 0;
+                progressBar.Refresh();
                 System.Collections.Generic.List<byte> data =
                     BuildConfigPackage();
 
-                esly0CeNov.Position += 5;
-                esly0CeNov.Refresh();
+                progressBar.Position += 5;
+                progressBar.Refresh();
 
                 if (data != null)
                 {
@@ -101,8 +101,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // buttons, exits ACL mode and resumes polling.
                     return;
                 }
-                esly0CeNov.Position = esly0CeNov.PositionMax;
-                esly0CeNov.Refresh();
+                progressBar.Position = progressBar.PositionMax;
+                progressBar.Refresh();
                 return;
             }
             catch (Exception ex)
@@ -114,8 +114,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 connectButton.Enabled = true;
                 refreshButton.Enabled = true;
-                esly0CeNov.Position = esly0CeNov.PositionMin;
-                esly0CeNov.Refresh();
+                progressBar.Position = progressBar.PositionMin;
+                progressBar.Refresh();
                 ExitAclMode();
                 communication.DiscardInBuffer();
                 isClosing = false;
@@ -236,7 +236,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 OpenFileDialog od = new OpenFileDialog();
                 od.FileName = "";
-                od.Filter = "BLD Config files (*.blc)|*.blc";
+                od.Filter = "xml(*.xml)|*.xml";
                 od.FilterIndex = 1;
                 od.InitialDirectory = string.Empty;
                 if (od.ShowDialog() == DialogResult.OK)
@@ -311,7 +311,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     MessageBox.Show(AppMsgConst.MSG_NO_BUFFER_VALUE);
                 }
                 XmlNode configFileNode = null;
-                configFileNode = root.SelectSingleNode("DriveVersion");
+                configFileNode = root.SelectSingleNode("ProductInformation/ModelCode");
                 string firmwareVersion = string.Empty;
                 if (configFileNode != null)
                 {
@@ -325,7 +325,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     AppConst.DEFAULT_VERSION) > 0;
                 isReading = firmwareVersion.ToUpper().CompareTo(
                    AppConst.PE_DEFAULT_VERSION) > 0;
-                configFileNode = root.SelectSingleNode("UsrAdvanceMode");
+                configFileNode = root.SelectSingleNode("ProductInformation/ModelIndex");
                 if (configFileNode != null
                     && configFileNode.InnerText != string.Empty)
                 {
@@ -356,7 +356,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 // skipped.
                 foreach (PropertyInfo info in infos)
                 {
-                    configFileNode = root.SelectSingleNode("configDataInfo/" + info.Name);
+                    configFileNode = root.SelectSingleNode("ParameterConfigurationInformation/" + info.Name);
                     if (configFileNode != null)
                     {
                         //根据类型来解析
@@ -398,13 +398,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private void OnPrintRequested(object sender, EventArgs e)
         {
             PrintDialog dialog2 = new PrintDialog();
-            dialog2.Document = tplyLd2rhf;
+            dialog2.Document = printDocument;
             DialogResult result1 = dialog2.ShowDialog();
             if (result1 == DialogResult.OK)
             {
                 try
                 {
-                    tplyLd2rhf.Print();
+                    printDocument.Print();
                 }
                 catch (Exception ex)
                 {
@@ -489,7 +489,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
 
                     firstOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts1);
-                    AAL0w6Anca.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts1);
+                    secondOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts1);
 
 
                     break;
@@ -497,34 +497,34 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
 
                     firstOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts2);
-                    AAL0w6Anca.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts2);
+                    secondOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts2);
 
                     break;
                 case 3:
 
                     firstOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts3);
-                    AAL0w6Anca.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts3);
+                    secondOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts3);
 
                     break;
 
                 case 4:
 
                     firstOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts4);
-                    AAL0w6Anca.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts4);
+                    secondOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts4);
                     break;
                 case 5:
                     firstOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts5);
-                    AAL0w6Anca.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts5);
+                    secondOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts5);
                     break;
                 case 6:
 
                     firstOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts6);
-                    AAL0w6Anca.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts6);
+                    secondOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts6);
                     break;
                 case 7:
 
                     firstOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts7);
-                    AAL0w6Anca.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts7);
+                    secondOutputSettings.EnumTachOutOption = typeof(TarchOutPulseForPoleCounts7);
                     break;
 
                 default: break;
@@ -553,9 +553,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             configModified = true;
             // Both outputs share one tach setting. The equality checks stop the two change
             // handlers from re-triggering each other endlessly.
-            if (AAL0w6Anca.TachOutOption != firstOutputSettings.TachOutOption)
+            if (secondOutputSettings.TachOutOption != firstOutputSettings.TachOutOption)
             {
-                AAL0w6Anca.TachOutOption = firstOutputSettings.TachOutOption;
+                secondOutputSettings.TachOutOption = firstOutputSettings.TachOutOption;
             }
             UpdateTachPulseCount((int)holdValue.Value);
         }
@@ -594,9 +594,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         private void OnSecondTachOutChanged(object sender, EventArgs e)
         {
-            if (firstOutputSettings.TachOutOption != AAL0w6Anca.TachOutOption)
+            if (firstOutputSettings.TachOutOption != secondOutputSettings.TachOutOption)
             {
-                firstOutputSettings.TachOutOption = AAL0w6Anca.TachOutOption;
+                firstOutputSettings.TachOutOption = secondOutputSettings.TachOutOption;
             }
             UpdateTachPulseCount((int)holdValue.Value);
         }
@@ -616,9 +616,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 if (rs == DialogResult.OK)
                 {
                     PausePolling();
-                    esly0CeNov.Position = 0;
-                    esly0CeNov.PositionMin = 0;
-                    esly0CeNov.PositionMax = 210;
+                    progressBar.Position = 0;
+                    progressBar.PositionMin = 0;
+                    progressBar.PositionMax = 210;
                     // Both commands are sent before the controls are locked. The 210 steps at 100
                     // ms give the drive about 21 seconds to run the routine.
                     communication.ExecuteSCLCommand(string.Format(
@@ -637,7 +637,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     ShowServoOffState();
                     for (int i = 0; i < 210; i++)
                     {
-                        esly0CeNov.Position = i;
+                        progressBar.Position = i;
                         // The true argument is passed while waiting; presumably it keeps the UI
                         // responsive, since these loops run on the UI thread.
                         TimeHelper.Delay(100, true);
@@ -656,10 +656,10 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     ReadParameters(null, null);
                     ValidateHallSensors();
                     mainTabs.Enabled = true;
-                    esly0CeNov.Position = 0;
-                    esly0CeNov.PositionMin = 0;
-                    esly0CeNov.PositionMax = 200;
-                    esly0CeNov.Refresh();
+                    progressBar.Position = 0;
+                    progressBar.PositionMin = 0;
+                    progressBar.PositionMax = 200;
+                    progressBar.Refresh();
                 }
             }
             catch (Exception)
@@ -695,7 +695,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 return;
             }
             list.Clear();
-            list.Add(Convert.ToInt32(this.DNISewiDqt.Value));
+            list.Add(Convert.ToInt32(this.hallAngleCcw1Box.Value));
             list.Add(Convert.ToInt32(this.gearRatioValue.Value));
             list.Add(Convert.ToInt32(this.hallAngleCcw3Box.Value));
             list.Add(Convert.ToInt32(this.hallAngleCcw4Box.Value));

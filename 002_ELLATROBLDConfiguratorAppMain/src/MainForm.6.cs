@@ -222,7 +222,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             for (int i = 0; i < barRates.Length; i++)
             {
                 communication.BaudRate = barRates[i];
-                cmbBaud.Text = communication.BaudRate.ToString();
+                baudRateComboBox.Text = communication.BaudRate.ToString();
 
                 // The Off, On, Off toggle with pauses is sent before each probe at the new rate.
                 // The last pause is longer so the drive can settle before it is queried.
@@ -263,7 +263,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //尝试失败还原
             if (!isBusy)
             {
-                // When no rate answers, the port falls back to the first rate. cmbBaud still shows
+                // When no rate answers, the port falls back to the first rate. baudRateComboBox still shows
                 // the last rate tried.
                 communication.BaudRate = barRates[0];
             }
@@ -565,18 +565,18 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         // the input status lights above.
                         nNetStatus = Convert.ToInt32(netInputStatus, 2);
 
-                        int iInputCount = this.StatusIconsInput.Count;
+                        int iInputCount = this.outStatusList.Count;
                         for (int i = 0; i < iInputCount; i++)
                         {
                             int currentbar = Convert.ToInt32(Math.Pow(2, i));
                             bool bRet = (nNetStatus & currentbar) == currentbar;
                             if (bRet)
                             {
-                                StatusIconsInput.SetStatus(i, WinControl.StatusList.StatusColor.Green);
+                                outStatusList.SetStatus(i, WinControl.StatusList.StatusColor.Green);
                             }
                             else
                             {
-                                StatusIconsInput.SetStatus(i, WinControl.StatusList.StatusColor.Silver);
+                                outStatusList.SetStatus(i, WinControl.StatusList.StatusColor.Silver);
                             }
                         }
                     }
@@ -850,7 +850,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 this.minVelocityEditor.Value = motordata.SpeedAtMaxCurrent_NR;
                 this.endSpeedEditor.Value = motordata.SpeedAtRatedCurrent_NR;
                 this.loopDelayValue.Value = motordata.WeakenCurrent_NR;
-                this.dnumWeakenGain.Value = motordata.WeakenGain_NR;
+                this.fluxWeakeningGainBox.Value = motordata.WeakenGain_NR;
                 this.loopGainValue.Value = motordata.WeakenIntegGain_NR;
                 // The maximums are set before the values, so a value above the old maximum is not
                 // rejected. The limit is twice the rated current, for example 2.5 gives 5.

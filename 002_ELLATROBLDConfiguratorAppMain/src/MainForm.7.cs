@@ -58,7 +58,7 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 				communication.Close();
 			}
 			communication.Open();
-			x5M0OMcske.Text = communication.BaudRate.ToString();
+			baudRateComboBox.Text = communication.BaudRate.ToString();
 			return true;
         }
 

@@ -33,6 +33,14 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private bool isNewFirmwareFormat;
         private bool isReading;
         private bool isBusy2;
+        private bool m_bFlag;
+
+        /// <summary>
+        /// Values sent after AppConst.GENERAL_VENDOR_SPECIAL_CMD_5: one starts the hall sensor test,
+        /// the other ends it.
+        /// </summary>
+        private const string POLECOUNTS_AFTER_PE = "1";
+        private const string POLECOUNTS_PRE_PE = "0";
         private System.ComponentModel.IContainer components;
         private Panel topPanel;
         private PictureBox brandLogo;
@@ -123,7 +131,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private VelocityEditor jogSpeedEditor;
         private VelocityEditor homeSpeedEditor;
         private VelocityEditor creepSpeedEditor;
-        private VelocityEditor velocityEditor;
+        private VelocityEditor velocitySetting5Editor;
         private VelocityEditor searchSpeedEditor;
         private VelocityEditor returnSpeedEditor;
         private VelocityEditor rampSpeedEditor;
@@ -170,9 +178,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private NumericTrackBar currentFilterGainBar;
         private Label gainTrackLabel;
         private Label inertiaTrackLabel;
-        private NumericTrackBar inertiaTrackBar;
+        private NumericTrackBar currentIntegralGainBar;
         private NumericTrackBar currentGainBar;
-        private VelocityEditor nominalSpeedEditor;
+        private VelocityEditor velocityErrorRangeEditor;
         private Label nominalSpeedLabel;
         private AccelerationEditor jerkEditor;
         private AccelerationEditor decelEditor;
@@ -183,7 +191,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private MyNumericUpDown hallAngleCw2Box;
         private MyNumericUpDown hallAngleCw1Box;
         private MyNumericUpDown filterValue;
-        private MyNumericUpDown angleValueBox;
+        private MyNumericUpDown hallAngleCcw1Box;
         private MyNumericUpDown backlashValue;
         private MyNumericUpDown gearRatioValue;
         private MyNumericUpDown hallAngleCcw4Box;
@@ -231,7 +239,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private GroupBox modeGroup;
         private RadioButtonList currentLoopList;
         private MyNumericUpDown loopGainValue;
-        private MyNumericUpDown loopLimitValue;
+        private MyNumericUpDown fluxWeakeningGainBox;
         private MyNumericUpDown loopDelayValue;
         private Label loopGainLabel;
         private Label loopLimitLabel;
@@ -298,9 +306,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
             // Selected values are given as the enum's integer written as a string, to match the
             // value column made by Enum2Datatable.
-            waveSpeedList.SelectedValue = ((int)AppEnum.WaveSpeed.S5M).ToString();
+            waveSpeedList.SelectedValue = ((int)AppEnum.WaveSpeed.SquareWave).ToString();
 
-            outputPolarityList.SelectedValue = ((int)AppEnum.OutputPolarity.Normal).ToString();
+            outputPolarityList.SelectedValue = ((int)AppEnum.OutputPolarity.OutLowLevel).ToString();
 
             // Every input gets its option type before its default value is set further down.
             // Setting a value first would not match the list.
@@ -386,8 +394,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
             secondOutputSettings.TachOutOption = AppEnum.TarchOutPulseForPoleCounts3.PulsesPR18;
             firstOutputSettings.BrakeOutVisible = false;
             secondOutputSettings.BrakeOutVisible = false;
-            // Torque is the default control mode until a drive is read.
-            controlModeList.SelectedValue = ((int)AppEnum.ControlMode.Torque).ToString();
+            // SCL velocity is the default control mode until a drive is read.
+            controlModeList.SelectedValue = ((int)AppEnum.ControlMode.SCLVelocity).ToString();
 
             // Each status list is given the enum that names its bits before any status bytes are
             // shown.

@@ -29,6 +29,25 @@ namespace ELLATRO.BLDConfigurator.Common
         public const string CommunicationError_Help = "?";
 
         /// <summary>
+        /// The extension of a saved configuration file.
+        /// </summary>
+        public const string XML_FILE_EXTENSION = ".xml";
+
+        /// <summary>
+        /// A configuration file saved from firmware later than DEFAULT_VERSION holds the newer
+        /// parameter layout; one from firmware later than PE_DEFAULT_VERSION, the newer input 5
+        /// options.
+        /// </summary>
+        public const string DEFAULT_VERSION = "1.00G";
+        public const string PE_DEFAULT_VERSION = "1.00H";
+
+        /// <summary>
+        /// SCL command that sets the drive's hall sensor test: {0} is the RS-485 address prefix, and
+        /// the value follows the '='.
+        /// </summary>
+        public const string GENERAL_VENDOR_SPECIAL_CMD_5 = "{0}PE=";
+
+        /// <summary>
         /// Mode byte 0x0B (11) selects velocity control.
         /// </summary>
         public const byte VelControlModel = 0x0B;     //11;                       //velocity control mode

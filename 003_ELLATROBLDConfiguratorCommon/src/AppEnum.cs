@@ -422,6 +422,15 @@ namespace ELLATRO.BLDConfigurator.Common
             PulsesPR42 = 42
         }
 
+        /// <summary>
+        /// Output modes set with the TOQ command; the baud-rate probe leaves the drive in normal
+        /// output.
+        /// </summary>
+        public enum TOQSetting
+        {
+            NormalOutput = 0
+        }
+
         public enum CompanyFlag
         {
             ELLATRO = 0,
