@@ -7,8 +7,10 @@ using ELLATRO.Communication;
 namespace ELLATROBLDConfigurator.Tests
 {
     /// <summary>
-    /// Starts stubs/drive_standin.py on a temporary path and opens a link to it at the drive's
-    /// rate. The test host gets stubs/libptyshim.so through LD_PRELOAD (see the project file).
+    /// Starts stubs/drive_standin.py on a temporary path; Link, opened on first use, talks to it at
+    /// the drive's rate. A pty has room for one opener: a test that lets the program open the path
+    /// leaves Link alone. The test host gets stubs/libptyshim.so through LD_PRELOAD (see the
+    /// project file).
     /// </summary>
     public sealed class DriveStandIn : IDisposable
     {
@@ -19,7 +21,15 @@ namespace ELLATROBLDConfigurator.Tests
         private readonly Process process;
         private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
+        private ICommunication link;
+
         public DriveStandIn()
+            : this(string.Empty)
+        {
+        }
+
+        /// <param name="options">more options of the stand-in, e.g. "--block FILE"</param>
+        internal DriveStandIn(string options)
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "stubs")))
@@ -28,25 +38,34 @@ namespace ELLATROBLDConfigurator.Tests
             }
             Directory.CreateDirectory(this.folder);
             this.PortName = Path.Combine(this.folder, "ttyDRIVE");
-            string args = string.Format("{0} {1} --baud {2} --status {3} --faults {4}", Path.Combine(root, "stubs", "drive_standin.py"), this.PortName, Baud, Status, string.Join(",", Faults));
+            string args = string.Format("{0} {1} --baud {2} --status {3} --faults {4}", Path.Combine(root, "stubs", "drive_standin.py"), this.PortName, Baud, Status, string.Join(",", Faults)) + " " + options;
             this.process = Process.Start(new ProcessStartInfo("python3", args) { UseShellExecute = false });
             for (int i = 0; i < 100 && !File.Exists(this.PortName); i++)
             {
                 Thread.Sleep(50);
             }
-            this.Link = CommunicationFactory.GetInstance().CreateCommunication(CommunicationFactory.CommunicationType.SerialPort);
-            this.Link.Address = this.PortName;
-            this.Link.BaudRate = Baud;
-            this.Link.Open();
         }
 
         public string PortName { get; }
 
-        public ICommunication Link { get; }
+        public ICommunication Link
+        {
+            get
+            {
+                if (this.link == null)
+                {
+                    this.link = CommunicationFactory.GetInstance().CreateCommunication(CommunicationFactory.CommunicationType.SerialPort);
+                    this.link.Address = this.PortName;
+                    this.link.BaudRate = Baud;
+                    this.link.Open();
+                }
+                return this.link;
+            }
+        }
 
         public void Dispose()
         {
-            this.Link.Close();
+            this.link?.Close();
             this.process.Kill();
             this.process.WaitForExit();
             Directory.Delete(this.folder, true);
