@@ -90,12 +90,24 @@ namespace ELLATRO.WinControl
         }
 
         /// <summary>
-        /// The description of the chosen address, e.g. "0"; setting an unknown text changes nothing.
+        /// The description of the chosen address, e.g. "1". Set by the description or by the
+        /// address's number, e.g. "49", as the parameter block and the address list hold it; setting
+        /// an unknown one changes nothing.
         /// </summary>
         public string RS485Address
         {
             get { return Convert.ToString(this.addressBox.SelectedItem); }
-            set { ComboBoxHelper.ShowDefaultText(this.addressBox, value); }
+            set
+            {
+                foreach (ComboBoxItem item in this.addressBox.Items)
+                {
+                    if (item.Text == value || Convert.ToInt64(item.Value).ToString() == value)
+                    {
+                        this.addressBox.SelectedItem = item;
+                        return;
+                    }
+                }
+            }
         }
 
         public bool RS485AddressEnable
