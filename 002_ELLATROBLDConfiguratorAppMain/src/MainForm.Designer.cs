@@ -371,7 +371,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             Place(this.directionGroup, this.enableRadio, nameof(this.enableRadio), 10, 20, 270, 22);
             Place(this.directionGroup, this.reverseDirectionRadio, nameof(this.reverseDirectionRadio), 10, 44, 270, 22);
             this.enableRadio.Checked = true;
-            this.enableRadio.Click += new EventHandler(this.SendEnableCommand);
+            this.enableRadio.CheckedChanged += new EventHandler(this.SendEnableCommand);
             Place(this.basicTab, this.alarmGroup, nameof(this.alarmGroup), 312, 336, 290, 130);
             AddRow(this.alarmGroup, 0, this.alarmLabel, nameof(this.alarmLabel), 150, this.analogVelocityScaleEditor, nameof(this.analogVelocityScaleEditor), 120);
             AddRow(this.alarmGroup, 1, this.homeOffsetLabel, nameof(this.homeOffsetLabel), 150, this.analogVelocityOffsetBox, nameof(this.analogVelocityOffsetBox), 120);
