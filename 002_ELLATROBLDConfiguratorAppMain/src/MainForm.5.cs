@@ -319,7 +319,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     AppSettings.FileDriveVersion = firmwareVersion;
                 }
                 // The version is checked with an ordinal string comparison, not a numeric one, so
-                // "10" sorts below "9". A missing DriveVersion node leaves firmwareVersion empty,
+                // "10" sorts below "9". A missing ModelCode node leaves firmwareVersion empty,
                 // and the empty-version branches below then treat the file as new format.
                 isNewFirmwareFormat = firmwareVersion.ToUpper().CompareTo(
                     AppConst.DEFAULT_VERSION) > 0;
