@@ -165,6 +165,8 @@ namespace ELLATROBLDConfigurator.Tests
         {
             try
             {
+                // No motor chosen: a chosen one's data, applied again, would set the current maxima.
+                Ui.Run(() => this.C<ComboBox>("motorNameCombo").SelectedIndex = -1);
                 this.SelectDrive("BLD10-485");
                 Ui.Run(() =>
                 {
@@ -252,6 +254,7 @@ namespace ELLATROBLDConfigurator.Tests
         [Fact]
         public void PoleCountChoosesTheTachPulsesBothOutputsShare()
         {
+            this.SelectDrive("BLD10");
             Ui.Run(() =>
             {
                 OutputSettings first = this.C<OutputSettings>("firstOutputSettings"), second = this.C<OutputSettings>("secondOutputSettings");
@@ -269,6 +272,17 @@ namespace ELLATROBLDConfigurator.Tests
                     Assert.Equal(second.TachOutOption, first.TachOutOption);
                     Assert.Equal(Convert.ToInt32(choices.GetValue(1)), this.Get("ReadRetryCount"));
                 }
+
+                // The tach choice is shown for an output set to the tach signal only.
+                this.C<TabControl>("mainTabs").SelectedIndex = 1;
+                this.C<TabControl>("inputTabs").SelectedTab = this.C<TabPage>("outputTab");
+                ComboBox tach = (ComboBox)Ui.Get(first, "tachOutBox");
+                first.OutputOption = OutputOption.TachOut;
+                Assert.True(tach.Visible);
+                first.OutputOption = OutputOption.Fault;
+                Assert.False(tach.Visible);
+                this.C<TabControl>("inputTabs").SelectedIndex = 0;
+                this.C<TabControl>("mainTabs").SelectedIndex = 0;
             });
         }
 
@@ -539,6 +553,7 @@ namespace ELLATROBLDConfigurator.Tests
             {
                 SCLTerminal terminal = this.C<SCLTerminal>("sclTerminal");
                 TextBox history = Ui.Find<TextBox>(terminal, "sclTerminalHistoryBox");
+                terminal.ClearHistory();
                 this.Link.DiscardInBuffer();
                 terminal.Command = " ASR ";
                 this.Call("OnCommandKeyDown", terminal, new KeyEventArgs(Keys.Return));
@@ -561,26 +576,43 @@ namespace ELLATROBLDConfigurator.Tests
         }
 
         [Fact]
-        public void ScriptSendsItsLinesAndWaitsOnDelayLines()
+        public void ScriptSendsItsLinesWaitsOnDelayLinesAndLoopsUntilClickedAgain()
         {
             TextBox history = null;
+            CheckBox loop = null;
             Ui.Run(() =>
             {
                 history = Ui.Find<TextBox>(this.Main, "sclTerminalHistoryBox");
+                loop = Ui.Find<CheckBox>(this.Main, "sclScriptLoopCheck");
                 history.Clear();
                 Ui.Find<TextBox>(this.Main, "sclScriptBox").Text = "ASR\r\n%400\r\nDGI";
                 this.Link.DiscardInBuffer();
             });
             DateTime start = DateTime.Now;
-            Ui.Run(() => this.Call("OnRunScriptClick", this.C<SCLScript>("sclScript"), EventArgs.Empty));
+            this.ClickRun();
             Assert.True(Ui.WaitFor(() => !(bool)this.Get("isSaving")));
             Assert.True(DateTime.Now - start >= TimeSpan.FromMilliseconds(400));
-            Ui.Run(() =>
+            try
             {
-                Assert.Equal(new[] { "ASR", DriveStandIn.Status.ToString("X4"), "DGI", Convert.ToString(MainFormFixture.Inputs, 2).PadLeft(16, '0') }, history.Lines.Where(line => line.Length > 0));
-                history.Clear();
-                this.Call("SetControlsEnabled", false);
-            });
+                Ui.Run(() =>
+                {
+                    Assert.Equal(new[] { "ASR", DriveStandIn.Status.ToString("X4"), "DGI", Convert.ToString(MainFormFixture.Inputs, 2).PadLeft(16, '0') }, history.Lines.Where(line => line.Length > 0));
+                    loop.Checked = true;
+                });
+                this.ClickRun();
+                Assert.True(Ui.WaitFor(() => history.Lines.Count(line => line == "DGI") >= 3));
+                this.ClickRun();
+                Assert.True(Ui.WaitFor(() => !(bool)this.Get("isSaving") && !((Thread)this.Get("pollThread")).IsAlive));
+            }
+            finally
+            {
+                Ui.Run(() =>
+                {
+                    loop.Checked = false;
+                    history.Clear();
+                    this.Call("SetControlsEnabled", false);
+                });
+            }
         }
 
         [Fact]
@@ -877,11 +909,21 @@ namespace ELLATROBLDConfigurator.Tests
         }
 
         /// <summary>
-        /// Chooses the drive model by its name, as the user does in the drive list.
+        /// Chooses the drive model by its name, as the user does in the drive list (anew when it
+        /// is chosen already).
         /// </summary>
         private void SelectDrive(string name)
         {
-            Assert.Empty(Ui.Answer(DialogResult.OK, () => ComboBoxHelper.ShowDefaultText(this.C<ComboBox>("deviceComboBox"), name)));
+            Assert.Empty(Ui.Answer(DialogResult.OK, () =>
+            {
+                this.C<ComboBox>("deviceComboBox").SelectedIndex = -1;
+                ComboBoxHelper.ShowDefaultText(this.C<ComboBox>("deviceComboBox"), name);
+            }));
+        }
+
+        private void ClickRun()
+        {
+            Ui.Run(() => this.Call("OnRunScriptClick", this.C<SCLScript>("sclScript"), EventArgs.Empty));
         }
 
         private void Read()
