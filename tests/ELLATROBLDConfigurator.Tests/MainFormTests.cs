@@ -36,20 +36,30 @@ namespace ELLATROBLDConfigurator.Tests
         {
             File.WriteAllBytes(this.blockFile, OldBlock());
             this.Drive = new DriveStandIn("--inputs " + Inputs + " --block " + this.blockFile);
-            Ui.Run(() =>
+            try
             {
-                this.Form = new MainForm();
-                ComboBox port = Ui.Find<ComboBox>(this.Form, "commSettingsPortBox");
-                port.Text = this.Drive.PortName;
-                Ui.Call(port, "OnLeave", EventArgs.Empty);
-            });
-            this.StartMessages = Ui.Answer(DialogResult.OK, () => this.Form.Show());
-            Ui.Run(() =>
+                Ui.Run(() =>
+                {
+                    this.Form = new MainForm();
+                    ComboBox port = Ui.Find<ComboBox>(this.Form, "commSettingsPortBox");
+                    port.Text = this.Drive.PortName;
+                    Ui.Call(port, "OnLeave", EventArgs.Empty);
+                });
+                this.StartMessages = Ui.Answer(DialogResult.OK, () => this.Form.Show());
+                Ui.Run(() =>
+                {
+                    this.StartBaud = this.Link.BaudRate;
+                    this.StartBaudText = ((ComboBox)Ui.Get(this.Form, "baudRateComboBox")).Text;
+                    this.StartDrives = ((ComboBox)Ui.Get(this.Form, "deviceComboBox")).Items.Count;
+                });
+            }
+            catch
             {
-                this.StartBaud = this.Link.BaudRate;
-                this.StartBaudText = ((ComboBox)Ui.Get(this.Form, "baudRateComboBox")).Text;
-                this.StartDrives = ((ComboBox)Ui.Get(this.Form, "deviceComboBox")).Items.Count;
-            });
+                // Without a window no Dispose follows: stop the stand-in here.
+                this.Drive.Dispose();
+                File.Delete(this.blockFile);
+                throw;
+            }
         }
 
         public DriveStandIn Drive { get; }
