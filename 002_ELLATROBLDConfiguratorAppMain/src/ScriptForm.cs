@@ -17,6 +17,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             this.sclScript = new SCLScript();
             this.sclScript.Name = "sclScript";
             this.sclScript.Dock = DockStyle.Fill;
+            this.sclScript.RunVisible = false;
             this.Controls.Add(this.sclScript);
             this.ClientSize = new Size(460, 360);
             this.Name = "ScriptForm";

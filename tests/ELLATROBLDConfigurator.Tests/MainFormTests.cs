@@ -731,6 +731,8 @@ namespace ELLATROBLDConfigurator.Tests
                 button.PerformClick();
                 ScriptForm[] windows = Application.OpenForms.OfType<ScriptForm>().ToArray();
                 Assert.Single(windows);
+                Func<string, bool> shown = name => windows[0].Controls.Find(name, true).Single().Visible;
+                Assert.Equal(new[] { true, true, true, true, false, false }, new[] { "sclScriptBox", "sclScriptLoadButton", "sclScriptSaveButton", "sclScriptClearButton", "sclScriptRunButton", "sclScriptLoopCheck" }.Select(shown));
                 windows[0].Close();
             });
         }

@@ -74,6 +74,14 @@ namespace ELLATRO.WinControl
         }
 
         /// <summary>
+        /// Shows the run button and the loop box; hidden where nothing runs the script.
+        /// </summary>
+        public bool RunVisible
+        {
+            set { this.runButton.Visible = this.loopCheck.Visible = value; }
+        }
+
+        /// <summary>
         /// Shows the stop button in place of the run button.
         /// </summary>
         public bool IsRunning
