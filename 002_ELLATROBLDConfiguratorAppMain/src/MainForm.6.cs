@@ -675,10 +675,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         public XmlDocument BuildConfigurationXmlDocument(BldData savedDataInfo)
         {
             XmlDocument xmlDocument = new XmlDocument();
-            // The template already holds both child elements, and new ones are appended as well.
-            // As a result, the saved file holds each section twice, and the empty copies come
-            // first.
-            xmlDocument.LoadXml(@"<FurtherConfiguration><ProductInformation/><ParameterConfigurationInformation/></FurtherConfiguration>");
+            xmlDocument.LoadXml(@"<FurtherConfiguration/>");
             XmlElement root = xmlDocument.DocumentElement;
 
             // 创建产品信息的元素

@@ -490,6 +490,7 @@ namespace ELLATROBLDConfigurator.Tests
                 BldData saved = (BldData)this.Call("BuildBldData");
                 XmlDocument file = new XmlDocument();
                 file.LoadXml(this.Main.BuildConfigurationXmlDocument(saved).OuterXml);
+                Assert.Equal(new[] { "ProductInformation", "ParameterConfigurationInformation" }, file.DocumentElement.ChildNodes.Cast<XmlNode>().Select(n => n.Name));
 
                 ComboBoxHelper.ShowDefaultText(this.C<ComboBox>("deviceComboBox"), "BLD05");
                 this.C<TextBox>("motorNameBox").Text = "OTHER";
