@@ -316,8 +316,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 if (configFileNode != null)
                 {
                     firmwareVersion = Convert.ToString(configFileNode.InnerText);
-                    AppSettings.FileDriveVersion = firmwareVersion;
                 }
+                AppSettings.FileDriveVersion = firmwareVersion;
                 // The version is checked with an ordinal string comparison, not a numeric one, so
                 // "10" sorts below "9". A missing ModelCode node leaves firmwareVersion empty,
                 // and the empty-version branches below then treat the file as new format.
@@ -391,6 +391,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             catch (Exception ex)
             {
                 MessageBox.Show(AppMsgConst.MSG_OPENFILE_WARNING_ERROR + ex.Message + ex.StackTrace);
+                configDataInfo = null;
             }
             return configDataInfo;
         }

@@ -509,6 +509,51 @@ namespace ELLATROBLDConfigurator.Tests
         }
 
         [Fact]
+        public void OpenButtonLoadsAFileByItsVersionAndNothingFromABadOne()
+        {
+            this.SelectDrive("BLD10");
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    this.C<RadioButton>("customNameRadio").Checked = true;
+                    this.C<TextBox>("motorNameBox").Text = "XMLMOTOR";
+                    this.Mode(ControlMode.SCLIOMode);
+                    this.SetNumbers(1);
+                    XmlDocument file = this.Main.BuildConfigurationXmlDocument((BldData)this.Call("BuildBldData"));
+                    file.SelectSingleNode("//ModelCode").InnerText = "1.00A";
+                    file.Save(Path.Combine(folder, "old.xml"));
+                    file.SelectSingleNode("//ProductInformation").RemoveChild(file.SelectSingleNode("//ModelCode"));
+                    file.Save(Path.Combine(folder, "new.xml"));
+                    file.SelectSingleNode("//JogVelocity").InnerText = "fast";
+                    file.Save(Path.Combine(folder, "bad.xml"));
+                    this.SetNumbers(0);
+                });
+
+                // A file without a version is the later format, whatever was opened before it.
+                Assert.Empty(this.Open(Path.Combine(folder, "old.xml")));
+                Assert.Empty(this.Open(Path.Combine(folder, "new.xml")));
+                Ui.Run(() => Assert.NotEqual(0, this.C<MyNumericUpDown>("canOpenNodeIdBox").Value));
+
+                Ui.Run(() => this.SetNumbers(0));
+                Assert.Single(this.Open(Path.Combine(folder, "bad.xml")));
+                Ui.Run(() => Assert.Equal(0, this.C<MyNumericUpDown>("canOpenNodeIdBox").Value));
+            }
+            finally
+            {
+                // An open leaves these set until the next write.
+                Ui.Run(() =>
+                {
+                    this.Set("AutoReconnect", true);
+                    this.Set("isClosing", false);
+                });
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void HallAnglesMustBeEvenlySpacedAndSectorsFollowThePattern()
         {
             Ui.Run(() =>
@@ -932,6 +977,28 @@ namespace ELLATROBLDConfigurator.Tests
                 this.C<ComboBox>("deviceComboBox").SelectedIndex = -1;
                 ComboBoxHelper.ShowDefaultText(this.C<ComboBox>("deviceComboBox"), name);
             }));
+        }
+
+        /// <summary>
+        /// Opens the file with the open button, typed into the file dialog as the user does;
+        /// returns the texts of the message boxes that follow.
+        /// </summary>
+        private List<string> Open(string path)
+        {
+            List<string> seen = Ui.Answer(DialogResult.OK, () => this.C<ToolStrip>("toolBar").Items["openButton"].PerformClick(), dialog =>
+            {
+                if (Ui.Get(dialog, "msgbox_text") == null)
+                {
+                    List<Control> all = new List<Control>();
+                    for (int i = -1; i < all.Count; i++)
+                    {
+                        all.AddRange((i < 0 ? dialog : all[i]).Controls.Cast<Control>());
+                    }
+                    all.OfType<ComboBox>().Single(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    all.OfType<Button>().First(button => button.Text.Contains("Open")).PerformClick();
+                }
+            });
+            return seen.Skip(1).ToList();
         }
 
         private void ClickRun()
