@@ -219,6 +219,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
             // The rates are tried from lowest to highest, and the first one that answers is kept.
             int[] barRates = { 9600, 19200, 38400, 57600, 115200 };
+            isBusy = false;
             for (int i = 0; i < barRates.Length; i++)
             {
                 communication.BaudRate = barRates[i];

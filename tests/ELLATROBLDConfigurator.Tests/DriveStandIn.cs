@@ -63,6 +63,14 @@ namespace ELLATROBLDConfigurator.Tests
             }
         }
 
+        /// <summary>
+        /// Sends the stand-in a signal: STOP, and it answers nothing until CONT.
+        /// </summary>
+        public void Signal(string name)
+        {
+            Process.Start("kill", "-" + name + " " + this.process.Id).WaitForExit();
+        }
+
         public void Dispose()
         {
             this.link?.Close();

@@ -804,6 +804,18 @@ namespace ELLATROBLDConfigurator.Tests
                     Assert.Equal(new object[] { "1", "1" }, new[] { this.Get("ResponseText"), this.Link.RS485Address });
                     Assert.Empty(CommunicationHelper.ExecuteSCLCommandWithResponse(this.Link, "1ASR"));
                 });
+
+                // A drive that stops answering: no rate answers, and the port is back at the first rate.
+                this.fixture.Drive.Signal("STOP");
+                try
+                {
+                    Ui.Answer(DialogResult.OK, () => settings.RS485Address = "2");
+                }
+                finally
+                {
+                    this.fixture.Drive.Signal("CONT");
+                }
+                Ui.Run(() => Assert.Equal(9600, this.Link.BaudRate));
             }
             finally
             {
