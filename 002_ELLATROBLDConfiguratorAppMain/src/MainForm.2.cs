@@ -602,7 +602,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         }
                         else if (attributes[0].ByteCount == 4)
                         {
-                            propertyDescriptor.SetValue(result, Convert.ToDouble(attributes[0].Ratio * (data[i] + 256 + data[i + 2])), null);
+                            propertyDescriptor.SetValue(result, Convert.ToDouble(attributes[0].Ratio * (((uint)data[i] << 24) + (data[i + 1] << 16) + (data[i + 2] << 8) + data[i + 3])), null);
                         }
                     }
                     #endregion

@@ -417,8 +417,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     Thread.Sleep(200);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, Language.GetMessage("TITLE_COMMUNICATION_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

@@ -234,7 +234,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         {
             try
             {
-                OpenFileDialog od = new OpenFileDialog();
+                using OpenFileDialog od = new OpenFileDialog();
                 od.FileName = "";
                 od.Filter = "xml(*.xml)|*.xml";
                 od.FilterIndex = 1;
@@ -422,7 +422,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // the print handler.
             int operatorModel = Convert.ToInt32(((ComboBoxItem)this.deviceComboBox.SelectedItem).Value);
 
-            Font Head = new Font("Arial", 9);
+            using Font Head = new Font("Arial", 9);
             Brush nomalBrush = Brushes.Black;
             Pen nomalPen = Pens.Black;
             int Yposition = 15;//打印内容行距

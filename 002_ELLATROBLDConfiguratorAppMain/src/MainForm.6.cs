@@ -614,7 +614,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             try
             {
                 //保存修改文件
-                SaveFileDialog dg = new SaveFileDialog();
+                using SaveFileDialog dg = new SaveFileDialog();
                 dg.FileName = "";
                 dg.Filter = "xml(*.xml)|*.xml";
                 dg.FilterIndex = 1;
