@@ -5,12 +5,12 @@
 # stops the stand-in. Arguments go to the program (AMP for the AMP branding).
 set -e
 cd "$(dirname "$0")/.."
-dotnet build -v q -nologo 002_ELLATROBLDConfiguratorAppMain
+dotnet build -v q -nologo ELLATRO.BLDConfigurator.AppMain
 gcc -shared -fPIC -o stubs/libptyshim.so stubs/ptyshim.c -ldl
 python3 stubs/drive_standin.py /dev/ttyUSB0 --baud "${DRIVE_BAUD:-19200}" &
 trap 'kill $!' EXIT
 sleep 1
-run="mono 002_ELLATROBLDConfiguratorAppMain/bin/Debug/net48/ELLATRO.BLDConfigurator.exe"
+run="mono ELLATRO.BLDConfigurator.AppMain/bin/Debug/net48/ELLATRO.BLDConfigurator.exe"
 if [ -n "$DISPLAY" ]; then
     LD_PRELOAD="$PWD/stubs/libptyshim.so" $run "$@"
 else
