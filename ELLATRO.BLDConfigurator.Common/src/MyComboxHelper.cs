@@ -20,29 +20,29 @@ namespace ELLATRO.BLDConfigurator.Common
                 return;
             }
 
-            ComboBoxItem empty;
+            ComboBoxItem item;
             for (int i = 0; i < dataTable.Rows.Count; i++)
             {
-                empty = new ComboBoxItem();
+                item = new ComboBoxItem();
                 int modelnumber = Convert.ToInt32(dataTable.Rows[i][modelNumberField]);
                 int submodelnumber = Convert.ToInt32(dataTable.Rows[i][subModelNumberField]);
                 // Packs both numbers into one int; for example, model 12 with sub-model 3 gives
                 // 1203. This is unique only while the sub-model stays within 0 to 99.
-                empty.Value = (modelnumber * 100) + submodelnumber;
-                empty.Text = dataTable.Rows[i][textField].ToString();
-                comboBox.Items.Add(empty);
+                item.Value = (modelnumber * 100) + submodelnumber;
+                item.Text = dataTable.Rows[i][textField].ToString();
+                comboBox.Items.Add(item);
             }
 
             if (includeNullItem)
             {
-                empty = new ComboBoxItem();
+                item = new ComboBoxItem();
                 // The null item's Value is the string "0", while real items hold an int, so
                 // callers reading Value must handle both types.
-                empty.Value = "0";
-                empty.Text = nullItemText;
+                item.Value = "0";
+                item.Text = nullItemText;
 
                 // Inserted at index 0 after filling, so it always comes first.
-                comboBox.Items.Insert(0, empty);
+                comboBox.Items.Insert(0, item);
             }
         }
     }

@@ -26,8 +26,8 @@ namespace ELLATRO.Globalization
         public static void SetCurrentLanguage(string name)
         {
             // CodeBase, not Location: a shadow-copied assembly's Location is the copy's folder.
-            string assembly = new Uri(typeof(Language).Assembly.CodeBase).LocalPath;
-            string folder = Path.Combine(Path.GetDirectoryName(assembly), "Globalization");
+            string assemblyPath = new Uri(typeof(Language).Assembly.CodeBase).LocalPath;
+            string folder = Path.Combine(Path.GetDirectoryName(assemblyPath), "Globalization");
             XmlDocument document = new XmlDocument();
             document.Load(Path.Combine(folder, (name == "zh-CN" ? "zh-CN" : "English") + ".xml"));
             Messages.Clear();
