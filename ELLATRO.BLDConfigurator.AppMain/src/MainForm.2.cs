@@ -113,22 +113,22 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // SelectedIndex assigned above.
             var controlMode = Convert.ToInt32(this.controlModeList.SelectedValue);
 
-            if (controlMode == 2)
+            if (controlMode == (int)AppEnum.ControlMode.ModbusVelocity)
             {
                 data.ControlMode = 10;
                 data.OperationMode = 8;
             }
-            else if (controlMode == 4)
+            else if (controlMode == (int)AppEnum.ControlMode.ModbusIOMode)
             {
                 data.ControlMode = 11;
                 data.OperationMode = 8;
             }
-            else if (controlMode == 1)
+            else if (controlMode == (int)AppEnum.ControlMode.SCLVelocity)
             {
                 data.ControlMode = 10;
                 data.OperationMode = 2;
             }
-            else if (controlMode == 3)
+            else if (controlMode == (int)AppEnum.ControlMode.SCLIOMode)
             {
                 data.ControlMode = 11;
                 data.OperationMode = 2;
@@ -172,13 +172,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //27
             data.VelocitySetting8 = this.jogSpeedEditor.Value * 240.0;
             //28
-            data.InputOption1 = 1;
+            data.InputOption1 = (int)AppEnum.InputoptionX1.Direction;
             //29
-            data.InputOption2 = 3;
+            data.InputOption2 = (int)AppEnum.InputoptionX2.StopMode;
             //30
-            data.InputOption3 = 4;
+            data.InputOption3 = (int)AppEnum.InputoptionX3.EnableOrDisable;
             //31
-            data.InputOption4 = 5;
+            data.InputOption4 = (int)AppEnum.InputoptionX4.SpeedSet;
             //32
             data.ChangeMotorDirection = this.reverseDirectionRadio.Checked ? 0 : 1;
 
@@ -190,27 +190,27 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 // their defaults.
                 if ((AppEnum.InputoptionX5_ThanHFirmware)this.input5Settings.InputOption == AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenClosed)
                 {
-                    data.InputOption5 = 10;
-                    data.StopMovingPlority = 1;
+                    data.InputOption5 = (int)AppEnum.InputoptionX5.StopMoving;
+                    data.StopMovingPlority = (int)AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenClosed;
                 }
                 else if ((AppEnum.InputoptionX5_ThanHFirmware)this.input5Settings.InputOption == AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenOpen)
                 {
-                    data.InputOption5 = 10;
-                    data.StopMovingPlority = 0;
+                    data.InputOption5 = (int)AppEnum.InputoptionX5.StopMoving;
+                    data.StopMovingPlority = (int)AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenOpen;
                 }
             }
             else
             {
                 // On firmware before H, with the firmware check enabled, input 5 is always option
                 // 10 and the stop priority is left unset.
-                data.InputOption5 = 10;
+                data.InputOption5 = (int)AppEnum.InputoptionX5.StopMoving;
             }
             //34
-            data.InputOption6 = 6;
+            data.InputOption6 = (int)AppEnum.InputoptionX6.M0;
             //35
-            data.InputOption7 = 7;
+            data.InputOption7 = (int)AppEnum.InputoptionX7.M1;
             //36
-            data.InputOption8 = 8;
+            data.InputOption8 = (int)AppEnum.InputoptionX8.M2;
             //37
             data.AnalogVelocityScale = this.analogVelocityScaleEditor.Value * 240.0;
             //38
@@ -327,24 +327,24 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
             PropertyInfo[] propertyInfos = null;
 
-            object obj = null;
+            object typedData = null;
 
             // The firmware generation decides both the expected record type and the property list.
             // A record of the other type fails the cast below.
             if (AppSettings.FirmwareIsLaterThanG)
             {
-                obj = (BldData)data;
+                typedData = (BldData)data;
                 propertyInfos = typeof(BldData).GetProperties();
             }
             else
             {
-                obj = (BldDataOld)data;
+                typedData = (BldDataOld)data;
                 propertyInfos = typeof(BldDataOld).GetProperties();
             }
 
 
 
-            if (obj != null)
+            if (typedData != null)
             {
                 // The byte layout follows the order in which GetProperties returns the properties.
                 // Each property marked with exactly one DataDifinitionAttribute adds ByteCount

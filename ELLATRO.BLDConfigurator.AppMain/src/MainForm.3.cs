@@ -40,10 +40,10 @@ namespace ELLATRO.BLDConfigurator.AppMain
         }
 
         /// <summary>
-        /// Fills the form from the current data layout. isModbus only changes how input 5 is set
+        /// Fills the form from the current data layout. isFromFile only changes how input 5 is set
         /// up; every other field is loaded the same way.
         /// </summary>
-        private void LoadBldData(BldData bldData, bool isModbus)
+        private void LoadBldData(BldData bldData, bool isFromFile)
         {
             try
             {
@@ -86,11 +86,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     this.analogVelocityDeadbandBox.Value = bldData.AnalogVelocityDeadband;
                     // The one-element array only holds Group so its decimal text can be selected
                     // in the combo. No other bytes are used.
-                    byte[] array = new byte[]
+                    byte[] groupBytes = new byte[]
                     {
                         bldData.Group
                     };
-                    ComboBoxHelper.ShowDefaultValue(this.commPortCombo, array[0].ToString());
+                    ComboBoxHelper.ShowDefaultValue(this.commPortCombo, groupBytes[0].ToString());
                     ComboBoxHelper.ShowDefaultValue(this.rs485AddressComboBox, bldData.Address.ToString());
                     // The address is pushed into the communication settings only for RS-485 drives
                     // that have no address switch.
@@ -111,7 +111,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     {
                         if (controlMode == 10)
                         {
-                            this.controlModeList.SelectedValue = 2.ToString();
+                            this.controlModeList.SelectedValue = ((int)AppEnum.ControlMode.ModbusVelocity).ToString();
                             this.input1Settings.InputOption = AppEnum.InputoptionX1.NotUsed;
                             this.input2Settings.InputOption = AppEnum.InputoptionX2.NotUsed;
                             this.input3Settings.InputOption = AppEnum.InputoptionX3.EnableOrDisable;
@@ -132,7 +132,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         }
                         else if (controlMode >= 11 && controlMode <= 14)
                         {
-                            this.controlModeList.SelectedValue = 4.ToString();
+                            this.controlModeList.SelectedValue = ((int)AppEnum.ControlMode.ModbusIOMode).ToString();
                             this.input1Settings.InputOption = AppEnum.InputoptionX1.Direction;
                             this.input2Settings.InputOption = AppEnum.InputoptionX2.StopMode;
                             this.input3Settings.InputOption = AppEnum.InputoptionX3.EnableOrDisable;
@@ -151,7 +151,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
                     else if (controlMode == 10)
                     {
-                        this.controlModeList.SelectedValue = 1.ToString();
+                        this.controlModeList.SelectedValue = ((int)AppEnum.ControlMode.SCLVelocity).ToString();
                         this.input1Settings.InputOption = AppEnum.InputoptionX1.NotUsed;
                         this.input2Settings.InputOption = AppEnum.InputoptionX2.NotUsed;
                         this.input3Settings.InputOption = AppEnum.InputoptionX3.EnableOrDisable;
@@ -169,7 +169,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
                     else if (controlMode >= 11 && controlMode <= 14)
                     {
-                        this.controlModeList.SelectedValue = 3.ToString();
+                        this.controlModeList.SelectedValue = ((int)AppEnum.ControlMode.SCLIOMode).ToString();
                         this.input1Settings.InputOption = AppEnum.InputoptionX1.Direction;
                         this.input2Settings.InputOption = AppEnum.InputoptionX2.StopMode;
                         this.input3Settings.InputOption = AppEnum.InputoptionX3.EnableOrDisable;
@@ -185,11 +185,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         this.input7Settings.InputOption = AppEnum.InputoptionX7.M1;
                         this.input8Settings.InputOption = AppEnum.InputoptionX8.M2;
                     }
-                    // For non-Modbus data, input 5 is editable when the firmware is later than H
-                    // or the firmware check is off. For Modbus data, it is editable while reading
+                    // For data read from the drive, input 5 is editable when the firmware is later than H
+                    // or the firmware check is off. For file data, it is editable while reading
                     // from the drive or when no file drive version is set. Otherwise input 5 is
                     // fixed to StopMoving and disabled.
-                    if (!isModbus)
+                    if (!isFromFile)
                     {
                         if (AppSettings.FirmwareIsLaterThanH || !this.firmwareCheckEnabled)
                         {
@@ -199,9 +199,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
                             // Only an InputOption5 of 10 consults stopMovingPlority: 0 gives
                             // StopMovingWhenOpen, and any other value gives StopMovingWhenClosed.
                             // Every other InputOption5 value shows StopMovingWhenOpen.
-                            if (bldData.InputOption5 == 10)
+                            if (bldData.InputOption5 == (int)AppEnum.InputoptionX5.StopMoving)
                             {
-                                if (stopMovingPlority == 0)
+                                if (stopMovingPlority == (int)AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenOpen)
                                 {
                                     this.input5Settings.InputOption = AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenOpen;
                                 }
@@ -226,9 +226,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     else if (this.isReading || string.IsNullOrEmpty(AppSettings.FileDriveVersion))
                     {
                         this.input5Settings.EnumInputOption = typeof(AppEnum.InputoptionX5_ThanHFirmware);
-                        if (bldData.InputOption5 == 10)
+                        if (bldData.InputOption5 == (int)AppEnum.InputoptionX5.StopMoving)
                         {
-                            if (stopMovingPlority == 0)
+                            if (stopMovingPlority == (int)AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenOpen)
                             {
                                 this.input5Settings.InputOption = AppEnum.InputoptionX5_ThanHFirmware.StopMovingWhenOpen;
                             }
@@ -281,16 +281,16 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // before the comparison below. For example, 1000 / 240 gives 4, and every
                     // stored value from 960 to 1199 lands on 4. Any other result, including 0 for
                     // values under 240, falls back to the 200 entry.
-                    int num = bldData.WaveSpeed / 240;
-                    int num2 = bldData.MotorFlag;
+                    int waveSpeed = bldData.WaveSpeed / 240;
+                    int motorFlag = bldData.MotorFlag;
                     // Any nonzero CurrentSetFlag selects entry 1. Only 0 selects entry 0.
                     if (bldData.CurrentSetFlag == 0)
                     {
-                        this.currentLoopList.SelectedValue = 0.ToString();
+                        this.currentLoopList.SelectedValue = ((int)AppEnum.CurrentControlLoop.WithCurLoop).ToString();
                     }
                     else
                     {
-                        this.currentLoopList.SelectedValue = 1.ToString();
+                        this.currentLoopList.SelectedValue = ((int)AppEnum.CurrentControlLoop.WithoutCurLoop).ToString();
                     }
                     // The raw output option numbers are cast directly to the enum, with no range
                     // check. Option 2 is the one that also carries a tach-out pulse setting.
@@ -301,46 +301,46 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     this.holdValue.Value = bldData.PoleCount;
                     // The tach-out setting is applied only to an output configured as option 2.
                     // The other output keeps its previous tach-out option.
-                    if (bldData.OutputOption1 == 2)
+                    if (bldData.OutputOption1 == (int)AppEnum.OutputOption.TachOut)
                     {
                         this.SetTachOutOption(this.firstOutputSettings, bldData.TarchOutCount, bldData.PoleCount);
                     }
-                    if (bldData.OutputOption2 == 2)
+                    if (bldData.OutputOption2 == (int)AppEnum.OutputOption.TachOut)
                     {
                         this.SetTachOutOption(this.secondOutputSettings, bldData.TarchOutCount, bldData.PoleCount);
                     }
                     // Any nonzero polarity is shown as entry 1.
                     if (outputPolarity == 0)
                     {
-                        this.outputPolarityList.SelectedValue = 0.ToString();
+                        this.outputPolarityList.SelectedValue = ((int)AppEnum.OutputPolarity.OutHighLevel).ToString();
                     }
                     else
                     {
-                        this.outputPolarityList.SelectedValue = 1.ToString();
+                        this.outputPolarityList.SelectedValue = ((int)AppEnum.OutputPolarity.OutLowLevel).ToString();
                     }
                     // MotorFlag 1 selects a named motor from the combo, and 0 selects a custom
                     // name. Any other flag leaves both the radio buttons and the name fields
                     // untouched. The combo text is trimmed, but the custom name box gets MotorName
                     // as stored.
-                    if (num2 == 1)
+                    if (motorFlag == 1)
                     {
                         this.rs232Radio.Checked = true;
                         // This throws if MotorName is null. The catch below then reports the
                         // error, and only the fields set so far stay loaded.
                         ComboBoxHelper.ShowDefaultText(this.motorNameCombo, bldData.MotorName.Trim());
                     }
-                    else if (num2 == 0)
+                    else if (motorFlag == 0)
                     {
                         this.customNameRadio.Checked = true;
                         this.motorNameBox.Text = bldData.MotorName;
                     }
-                    if (num == 4)
+                    if (waveSpeed == (int)AppEnum.WaveSpeed.SineWave)
                     {
-                        this.waveSpeedList.SelectedValue = 4.ToString();
+                        this.waveSpeedList.SelectedValue = ((int)AppEnum.WaveSpeed.SineWave).ToString();
                     }
                     else
                     {
-                        this.waveSpeedList.SelectedValue = 200.ToString();
+                        this.waveSpeedList.SelectedValue = ((int)AppEnum.WaveSpeed.SquareWave).ToString();
                     }
                     // Currents are stored in hundredths. For example, 350 shows as 3.5.
                     this.motorMaxCurrentBox.Value = bldData.MotorMaxCurrent / 100.0;
@@ -419,17 +419,17 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     this.jogSpeedEditor.Value = bldData.VelocitySetting8 / 240.0;
                     this.analogVelocityOffsetBox.Value = bldData.AnalogVelocityOffset;
                     this.analogVelocityDeadbandBox.Value = bldData.AnalogVelocityDeadband;
-                    byte[] array = new byte[]
+                    byte[] groupBytes = new byte[]
                     {
                         bldData.Group
                     };
-                    ComboBoxHelper.ShowDefaultValue(this.commPortCombo, array[0].ToString());
+                    ComboBoxHelper.ShowDefaultValue(this.commPortCombo, groupBytes[0].ToString());
                     int controlMode = bldData.ControlMode;
                     // A control mode outside 10 to 14 leaves the control mode and all input
                     // options as they were.
                     if (controlMode == 10)
                     {
-                        this.controlModeList.SelectedValue = 1.ToString();
+                        this.controlModeList.SelectedValue = ((int)AppEnum.ControlMode.SCLVelocity).ToString();
                         this.input1Settings.InputOption = AppEnum.InputoptionX1.NotUsed;
                         this.input2Settings.InputOption = AppEnum.InputoptionX2.NotUsed;
                         this.input3Settings.InputOption = AppEnum.InputoptionX3.EnableOrDisable;
@@ -463,7 +463,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
                     else if (controlMode >= 11 && controlMode <= 14)
                     {
-                        this.controlModeList.SelectedValue = 3.ToString();
+                        this.controlModeList.SelectedValue = ((int)AppEnum.ControlMode.SCLIOMode).ToString();
                         this.input1Settings.InputOption = AppEnum.InputoptionX1.Direction;
                         this.input2Settings.InputOption = AppEnum.InputoptionX2.StopMode;
                         this.input3Settings.InputOption = AppEnum.InputoptionX3.EnableOrDisable;
@@ -509,53 +509,53 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         this.baudRateComboBox.SelectedIndex = (int)(protocol - 1u);
                     }
                     int outputPolarity = bldData.OutputPolarity;
-                    int num = bldData.WaveSpeed / 240;
-                    int num2 = bldData.MotorFlag;
+                    int waveSpeed = bldData.WaveSpeed / 240;
+                    int motorFlag = bldData.MotorFlag;
                     int currentSetFlag = bldData.CurrentSetFlag;
                     this.holdValue.Value = bldData.PoleCount;
                     if (currentSetFlag == 0)
                     {
-                        this.currentLoopList.SelectedValue = 0.ToString();
+                        this.currentLoopList.SelectedValue = ((int)AppEnum.CurrentControlLoop.WithCurLoop).ToString();
                     }
                     else
                     {
-                        this.currentLoopList.SelectedValue = 1.ToString();
+                        this.currentLoopList.SelectedValue = ((int)AppEnum.CurrentControlLoop.WithoutCurLoop).ToString();
                     }
                     this.firstOutputSettings.OutputOption = (AppEnum.OutputOption)bldData.OutputOption1;
                     this.secondOutputSettings.OutputOption = (AppEnum.OutputOption)bldData.OutputOption2;
-                    if (bldData.OutputOption1 == 2)
+                    if (bldData.OutputOption1 == (int)AppEnum.OutputOption.TachOut)
                     {
                         this.SetTachOutOption(this.firstOutputSettings, bldData.TarchOutCount, bldData.PoleCount);
                     }
-                    if (bldData.OutputOption2 == 2)
+                    if (bldData.OutputOption2 == (int)AppEnum.OutputOption.TachOut)
                     {
                         this.SetTachOutOption(this.secondOutputSettings, bldData.TarchOutCount, bldData.PoleCount);
                     }
                     if (outputPolarity == 0)
                     {
-                        this.outputPolarityList.SelectedValue = 0.ToString();
+                        this.outputPolarityList.SelectedValue = ((int)AppEnum.OutputPolarity.OutHighLevel).ToString();
                     }
                     else
                     {
-                        this.outputPolarityList.SelectedValue = 1.ToString();
+                        this.outputPolarityList.SelectedValue = ((int)AppEnum.OutputPolarity.OutLowLevel).ToString();
                     }
-                    if (num2 == 1)
+                    if (motorFlag == 1)
                     {
                         this.rs232Radio.Checked = true;
                         ComboBoxHelper.ShowDefaultText(this.motorNameCombo, bldData.MotorName.Trim());
                     }
-                    else if (num2 == 0)
+                    else if (motorFlag == 0)
                     {
                         this.customNameRadio.Checked = true;
                         this.motorNameBox.Text = bldData.MotorName;
                     }
-                    if (num == 4)
+                    if (waveSpeed == (int)AppEnum.WaveSpeed.SineWave)
                     {
-                        this.waveSpeedList.SelectedValue = 4.ToString();
+                        this.waveSpeedList.SelectedValue = ((int)AppEnum.WaveSpeed.SineWave).ToString();
                     }
                     else
                     {
-                        this.waveSpeedList.SelectedValue = 200.ToString();
+                        this.waveSpeedList.SelectedValue = ((int)AppEnum.WaveSpeed.SquareWave).ToString();
                     }
                     this.motorMaxCurrentBox.Value = bldData.MotorMaxCurrent / 100.0;
                     this.motorRatedCurrentBox.Value = bldData.MotorRatedCurrent / 100.0;
@@ -598,9 +598,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// one that matches. Any other pole count, including 0, leaves the output's tach-out option
         /// unchanged. The cast does not check tachOutCount against the enum's defined values.
         /// </summary>
-        private void SetTachOutOption(OutputSettings outputsetting, int tachOutCount, int polarCount)
+        private void SetTachOutOption(OutputSettings outputsetting, int tachOutCount, int poleCount)
         {
-            switch (polarCount)
+            switch (poleCount)
             {
                 case 1:
                     outputsetting.TachOutOption = (AppEnum.TarchOutPulseForPoleCounts1)tachOutCount;

@@ -407,7 +407,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         #region --查询设备信息 ConnectDrive
 
-        private void ConnectDrive(bool e)
+        private void ConnectDrive(bool isAutoConnect)
         {
             try
             {
@@ -417,13 +417,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     ExitAclMode();
 
                 }
-                string text = string.Empty;
+                string command = string.Empty;
                 if (AppSettings.IsTestMode)
-                    text = string.Format(StringTable.Instance.GetText(1930), new object[0]);
+                    command = string.Format(StringTable.Instance.GetText(1930), new object[0]);
                 else
-                    text = string.Format(StringTable.Instance.GetText(1938),
+                    command = string.Format(StringTable.Instance.GetText(1938),
                         ResponseText);
-                string resp = CommunicationHelper.ExecuteSCLCommandWithResponse(communication, text);
+                string resp = CommunicationHelper.ExecuteSCLCommandWithResponse(communication, command);
                 // The response must hold at least seven characters: four for the version and three
                 // digits for the drive number. A shorter reply changes nothing, and the finally
                 // block still runs.
@@ -431,26 +431,26 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 {
                     // The first four characters are the version, with the text from entry 1952
                     // inserted after the first character.
-                    string text2 = resp.Substring(0, 4).Insert(1, StringTable.Instance.GetText(1952));
+                    string version = resp.Substring(0, 4).Insert(1, StringTable.Instance.GetText(1952));
                     // Characters 4 to 6 must be decimal digits. Otherwise Convert.ToInt32 throws
                     // and the catch block clears the version and the device selection.
                     int iDrive = Convert.ToInt32(resp.Substring(4, 3));
                     int iAxis = 0;
-                    driveVersionBox.Text = text2;
-                    AppSettings.ConnectedDriveVersion = text2;
+                    driveVersionBox.Text = version;
+                    AppSettings.ConnectedDriveVersion = version;
                     if (resp.Length >= 8)
                         iAxis = resp.Substring(7, 1)[0] - 65 + 1;
                     // The firmware flags come from string comparison of the upper-cased version
                     // text. They rank correctly only when both strings have the same layout.
-                    AppSettings.FirmwareIsLaterThanG = text2.ToUpper().
+                    AppSettings.FirmwareIsLaterThanG = version.ToUpper().
                         CompareTo(StringTable.Instance.GetText(1958))
                         > 0;
-                    AppSettings.FirmwareIsLaterThanH = text2.ToUpper()
+                    AppSettings.FirmwareIsLaterThanH = version.ToUpper()
                         .CompareTo(StringTable.Instance.GetText(1972)) > 0;
 
                     // Modbus support uses >=, so the version named by entry 1986 itself counts.
                     // The two "later than" flags use a strict >.
-                    AppSettings.FirmwareIsSupportModbus = text2.ToUpper()
+                    AppSettings.FirmwareIsSupportModbus = version.ToUpper()
                         .CompareTo(StringTable.Instance.GetText(1986)) >= 0;
 
                     BLLDriveInfo bllDriveInfo = new BLLDriveInfo();
@@ -525,15 +525,15 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         #endregion
 
-        private void SetAdvancedGroupVisible(int e)
+        private void SetAdvancedGroupVisible(int visibilityCode)
         {
             // Only 1 shows and 2 hides the group. Any other value leaves the visibility as it is.
-            if (e == 1)
+            if (visibilityCode == 1)
             {
                 advancedGroup.Visible = true;
 
             }
-            else if (e == 2)
+            else if (visibilityCode == 2)
             {
                 advancedGroup.Visible = false;
             }
@@ -544,23 +544,23 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// <summary>
         /// 校验数据2个字节
         /// </summary>
-        private void TrimReceiveBuffer(List<byte> e)
+        private void TrimReceiveBuffer(List<byte> buffer)
         {//校验已经接收到的数据
 
             // With fewer than three bytes nothing is discarded, since a partial frame may still be
             // completed by the next read.
-            if (e.Count >= 3)
+            if (buffer.Count >= 3)
             {//如果数据大于3个字节，就需要检验是否为数据起始位起始
                 // A frame starts with a byte of 200 or more followed by a byte of 127 or less.
                 // Leading bytes are dropped one by one until the buffer starts that way. For
                 // example, 5,210,40,7 loses the 5 and keeps 210,40,7.
-                while ((e[0] < 200) || (e[1] > 127))
+                while ((buffer[0] < 200) || (buffer[1] > 127))
                 {//如果不对，则丢掉第一个字节（错误的数据）
-                    e.RemoveAt(0);
-                    // Stop once fewer than three bytes remain, because the loop reads e[1] and a
+                    buffer.RemoveAt(0);
+                    // Stop once fewer than three bytes remain, because the loop reads buffer[1] and a
                     // full frame can no longer be checked. Bytes left behind are kept, so they can
                     // join data from the next poll.
-                    if (e.Count < 3)
+                    if (buffer.Count < 3)
                         break;
                 }
             }
@@ -571,7 +571,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// <summary>
         /// 处理串口接收到的数据
         /// </summary>
-        private void PollReceivedData(Object e)
+        private void PollReceivedData(Object state)
         {
                 List<byte> recBuf = communication.ReceivedBuf;
 
@@ -593,11 +593,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 }         
         }
 
-        private void ProcessReceivedData(List<byte> e)
+        private void ProcessReceivedData(List<byte> newBytes)
         {
             // New bytes are appended before trimming, so a frame split across two reads is put
             // back together.
-            ReceiveBytes.AddRange(e);
+            ReceiveBytes.AddRange(newBytes);
             TrimReceiveBuffer(ReceiveBytes);
 
             // Frames are taken three bytes at a time. A trailing partial frame stays in
@@ -615,7 +615,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
                 // Always remove exactly one frame, including the 0xff one, so the loop moves
                 // forward and ends.
-                ReceiveBytes.RemoveRange(0, 0x3);
+                ReceiveBytes.RemoveRange(0, 3);
             }
         }
 
