@@ -78,7 +78,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// Runs off the UI thread, so the copied buffer is marshalled to the form with Invoke; the
         /// flag is raised only for the duration of that handling.
         /// </summary>
-        private void OnDataReceived(object e)
+        private void OnDataReceived(object receivedBuf)
         {
             this.isAutoRefresh = true;
             // Works on a copy of the receive buffer rather than the live one.
@@ -186,8 +186,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
             if (this.deviceComboBox.SelectedItem != null)
             {
                 this.configModified = true;
-                ControlMode value = (ControlMode) Convert.ToInt32(this.controlModeList.SelectedValue);
-                if ((value == ControlMode.SCLIOMode) || (value == ControlMode.ModbusIOMode))
+                ControlMode controlMode = (ControlMode) Convert.ToInt32(this.controlModeList.SelectedValue);
+                if ((controlMode == ControlMode.SCLIOMode) || (controlMode == ControlMode.ModbusIOMode))
                 {
                     this.input1Settings.InputOption = InputoptionX1.Direction;
                     this.input2Settings.InputOption = InputoptionX2.StopMode;
@@ -230,7 +230,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     this.input7Settings.InputOption = InputoptionX7.M1;
                     this.input8Settings.InputOption = InputoptionX8.M2;
                 }
-                else if ((value == ControlMode.SCLVelocity) || (value == ControlMode.ModbusVelocity))
+                else if ((controlMode == ControlMode.SCLVelocity) || (controlMode == ControlMode.ModbusVelocity))
                 {
                     this.input1Settings.InputOption = InputoptionX1.NotUsed;
                     this.input2Settings.InputOption = InputoptionX2.NotUsed;
@@ -265,11 +265,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 // The item value packs two numbers: hundreds and above form the first, the last
                 // two digits the second. Example: 1203 gives 12 and 3.
-                int num = Convert.ToInt32(selectedItem.Value) / 100;
-                int num2 = Convert.ToInt32(selectedItem.Value) % 100;
+                int modelNumber = Convert.ToInt32(selectedItem.Value) / 100;
+                int subModelNumber = Convert.ToInt32(selectedItem.Value) % 100;
                 BLLDriveInfo allDriveInfo = new BLLDriveInfo();
                 string errMsg = string.Empty;
-                AppSettings.CurrentSelectedDriveInfo = allDriveInfo.GetDriveInfo(string.Empty, num, num2, ref errMsg);
+                AppSettings.CurrentSelectedDriveInfo = allDriveInfo.GetDriveInfo(string.Empty, modelNumber, subModelNumber, ref errMsg);
                 if (AppSettings.CurrentSelectedDriveInfo == null)
                 {
                     MessageBox.Show(errMsg);
@@ -307,21 +307,21 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 for (int i = 0; i < this.sclScript.ScriptLines.Length; i++)
                 {
-                    string text = this.sclScript.ScriptLines[i];
-                    if (text.Length > 0)
+                    string scriptLine = this.sclScript.ScriptLines[i];
+                    if (scriptLine.Length > 0)
                     {
-                        if (text[0] == '%')
+                        if (scriptLine[0] == '%')
                         {
-                            string s = new string(text.ToCharArray(), 1, text.Length - 1);
-                            int num2 = 0;
-                            int.TryParse(s, out num2);
-                            Thread.Sleep(num2);
+                            string delayText = new string(scriptLine.ToCharArray(), 1, scriptLine.Length - 1);
+                            int delayMs = 0;
+                            int.TryParse(delayText, out delayMs);
+                            Thread.Sleep(delayMs);
                         }
                         else
                         {
-                            this.PostTerminalLine(StringTable.Instance.GetText(2712) + text + StringTable.Instance.GetText(2718));
-                            string str5 = CommunicationHelper.ExecuteSCLCommandWithResponse(this.communication, text, 50);
-                            this.PostTerminalLine(str5 + "\r\n");
+                            this.PostTerminalLine(StringTable.Instance.GetText(2712) + scriptLine + StringTable.Instance.GetText(2718));
+                            string response = CommunicationHelper.ExecuteSCLCommandWithResponse(this.communication, scriptLine, 50);
+                            this.PostTerminalLine(response + "\r\n");
                         }
                     }
                     Thread.Sleep(0);
@@ -441,12 +441,12 @@ namespace ELLATRO.BLDConfigurator.AppMain
             }
             if (control.Controls.Count != 0)
             {
-                foreach (Control control2 in control.Controls)
+                foreach (Control child in control.Controls)
                 {
-                    Control control3 = this.FindControlByName(control2, name);
-                    if (control3 != null)
+                    Control found = this.FindControlByName(child, name);
+                    if (found != null)
                     {
-                        return control3;
+                        return found;
                     }
                 }
             }
@@ -505,14 +505,14 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private void EnterAclMode()
         {
             this.communication.ExecuteSCLCommand(StringTable.Instance.GetText(2884));
-            TimeHelper.Delay(250, false);
+            TimeHelper.Delay(AppConst.ModeSwitchDelay, false);
             AppSettings.IsACLMode = true;
         }
 
         private void ExitAclMode()
         {
             this.communication.ExecuteACLCommand(StringTable.Instance.GetText(2892), 0);
-            TimeHelper.Delay(250, false);
+            TimeHelper.Delay(AppConst.ModeSwitchDelay, false);
             AppSettings.IsACLMode = false;
         }
 
@@ -534,49 +534,49 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 this.refreshButton.Enabled = false;
                 this.PausePolling();
                 this.ConnectDrive(false);
-                int num = 0;
+                int expectedLength = 0;
                 // The payload length depends on firmware generation, and the same flag later
                 // decides whether the bytes are cast to BldData or BldDataOld, so the two branches
                 // must stay in step.
                 if (AppSettings.FirmwareIsLaterThanG)
                 {
-                    num = 0xca;
+                    expectedLength = AppConst.UpDownDataLength;
                 }
                 else
                 {
-                    num = 0xb6;
+                    expectedLength = AppConst.UpDownDataLength_OldVersion;
                 }
                 // Two extra bytes are requested for the trailing checksum, so a newer firmware
                 // read expects 0xCC bytes and an older one 0xB8.
-                num += 2;
+                expectedLength += 2;
                 // The binary read command is only issued after switching the drive into ACL mode.
                 this.EnterAclMode();
-                List<byte> list = this.communication.ExecuteACLCommand("! ac;BL*", num, 0x3e8);
+                List<byte> reply = this.communication.ExecuteACLCommand("! ac;BL*", expectedLength, AppConst.UploadDownloadTimeOut);
                 this.progressBar.Position += 2;
                 this.progressBar.Refresh();
                 // A short reply is reported with the received and expected counts and nothing is
                 // loaded into the form.
-                if (list.Count < num)
+                if (reply.Count < expectedLength)
                 {
-                    MessageBox.Show(string.Format(Language.GetMessage("ContentMessageFloat5"), list.Count, num), Language.GetMessage("AppFormTitleFloat1"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(string.Format(Language.GetMessage("ContentMessageFloat5"), reply.Count, expectedLength), Language.GetMessage("AppFormTitleFloat1"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     this.refreshButton.Enabled = true;
                     this.connectButton.Enabled = true;
                 }
                 else
                 {
-                    int num2 = 0;
+                    int checksum = 0;
                     // The sum covers every byte except the last two, which hold the checksum
                     // itself.
-                    for (int i = 0; i < (num - 2); i++)
+                    for (int i = 0; i < (expectedLength - 2); i++)
                     {
-                        num2 += list[i];
+                        checksum += reply[i];
                     }
                     // The checksum is 0xFFFF minus the byte sum of the payload, sent high byte
                     // then low byte in the last two positions. Example: a payload summing to
                     // 0x1234 gives 0xEDCB, so the two trailing bytes must be 0xED and 0xCB. A
                     // computed value of zero is rejected outright.
-                    num2 = 0xffff - num2;
-                    if ((num2 == 0) || ((list[num - 2] != (num2 / 0x100)) || (list[num - 1] != (num2 % 0x100))))
+                    checksum = 0xffff - checksum;
+                    if ((checksum == 0) || ((reply[expectedLength - 2] != (checksum / 0x100)) || (reply[expectedLength - 1] != (checksum % 0x100))))
                     {
                         MessageBox.Show(Language.GetMessage("ContentMessageFloat6"), Language.GetMessage("AppFormTitleFloat1"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         this.refreshButton.Enabled = true;
@@ -584,16 +584,16 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
                     else
                     {
-                        object obj2 = this.DeserializeBldData(list);
+                        object parsedData = this.DeserializeBldData(reply);
                         if (AppSettings.FirmwareIsLaterThanG)
                         {
-                            BldData eepromData = (BldData) obj2;
+                            BldData eepromData = (BldData) parsedData;
                             this.LoadBldData(eepromData, false);
                         }
                         else
                         {
-                            BldDataOld old = (BldDataOld) obj2;
-                            this.LoadBldDataOld(old);
+                            BldDataOld oldEepromData = (BldDataOld) parsedData;
+                            this.LoadBldDataOld(oldEepromData);
                         }
                         this.progressBar.Position = this.progressBar.PositionMax;
                         this.progressBar.Refresh();

@@ -126,10 +126,10 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     && !AppSettings.CurrentSelectedDriveInfo.HaveRS485AddressSwitch_YN
                     && AppSettings.CurrentSelectedDriveInfo.RS485Drive_YN)
                 {
-                    ComboBoxItem _item = (ComboBoxItem)this.rs485AddressComboBox.SelectedItem;
-                    if (_item != null)
+                    ComboBoxItem addressItem = (ComboBoxItem)this.rs485AddressComboBox.SelectedItem;
+                    if (addressItem != null)
                     {
-                        communicationSettings.RS485Address = _item.Value.ToString();
+                        communicationSettings.RS485Address = addressItem.Value.ToString();
                         communication.RS485Address = communicationSettings.RS485Address;
                     }
                 }
@@ -169,25 +169,25 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// <summary>
         /// 计算CRC
         /// </summary>
-        /// <param name="aData"></param>
+        /// <param name="data"></param>
         /// <returns>CRC</returns>
-        private int ComputeChecksum(System.Collections.Generic.List<byte> aData)
+        private int ComputeChecksum(System.Collections.Generic.List<byte> data)
         {
             // Plain additive checksum, not a polynomial CRC. Every byte is summed as an unsigned
             // value, so the order of the bytes does not change the result.
-            int CRC = 0;
-            for (int aInt = 0; aInt < aData.Count; aInt++)
+            int checksum = 0;
+            for (int i = 0; i < data.Count; i++)
             {
-                CRC = CRC + Convert.ToInt32(aData[aInt]);
+                checksum = checksum + Convert.ToInt32(data[i]);
             }
             //溢出处理
 
-            CRC = CRC % 0xFFFF;
+            checksum = checksum % 0xFFFF;
             //取反处理
-            CRC = 0xFFFF - CRC;//相反数加FFFF
+            checksum = 0xFFFF - checksum;//相反数加FFFF
             // Range is 1..0xFFFF and never 0. Example: bytes 0x01,0x02 sum to 3, so 0xFFFF-3 =
             // 0xFFFC.
-            return CRC;
+            return checksum;
         }
 
 
@@ -208,7 +208,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // Only a first reply byte of 6 counts as success; any other byte, or no reply within
             // 2500 ms, is a failure. configModified is cleared only on success, so a failed send
             // leaves the edits marked unsaved.
-            if (dataReturned.Count > 0 && dataReturned[0] == 6)
+            if (dataReturned.Count > 0 && dataReturned[0] == AppConst.Download_ACK)
             {
                 result = true;
                 configModified = false;
@@ -259,16 +259,16 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         // not fetched while loading.
                         doc.XmlResolver = null;
                         doc.Load(od.FileName);
-                        object obj = LoadConfigDataInfoFromXmlDocument(doc);//加载XML文件
+                        object configData = LoadConfigDataInfoFromXmlDocument(doc);//加载XML文件
                         AutoReconnect = false;
-                        if (obj != null)
+                        if (configData != null)
                         {
                             if (isNewFirmwareFormat
                                 || string.IsNullOrEmpty(AppSettings.FileDriveVersion))
-                                LoadBldData((BldData)obj, true);
+                                LoadBldData((BldData)configData, true);
                             else
                             {
-                                LoadBldDataOld((BldDataOld)obj);
+                                LoadBldDataOld((BldDataOld)configData);
                             }
                         }
                         else
@@ -398,10 +398,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         private void OnPrintRequested(object sender, EventArgs e)
         {
-            PrintDialog dialog2 = new PrintDialog();
-            dialog2.Document = printDocument;
-            DialogResult result1 = dialog2.ShowDialog();
-            if (result1 == DialogResult.OK)
+            PrintDialog printDialog = new PrintDialog();
+            printDialog.Document = printDocument;
+            if (printDialog.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
@@ -417,7 +416,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         private void PrintReportPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
-            int driverSionType = this.controlModeList.SelectedIndex;
+            int controlModeIndex = this.controlModeList.SelectedIndex;
             // Throws if deviceComboBox has no selection, and the exception is not caught inside
             // the print handler.
             int operatorModel = Convert.ToInt32(((ComboBoxItem)this.deviceComboBox.SelectedItem).Value);
@@ -425,65 +424,65 @@ namespace ELLATRO.BLDConfigurator.AppMain
             using Font Head = new Font("Arial", 9);
             Brush nomalBrush = Brushes.Black;
             Pen nomalPen = Pens.Black;
-            int Yposition = 15;//打印内容行距
+            int lineSpacing = 15;//打印内容行距
 
             String begin = "";
 
-            PointF scoreHead = new PointF(0, 0);
+            PointF textPosition = new PointF(0, 0);
             e.Graphics.DrawString(
                 begin + Application.ProductName,
                 Head,
                 nomalBrush,
-                scoreHead);
+                textPosition);
             // Lines are laid out in a fixed 15-unit step, and the title is followed by a double
             // gap. e.HasMorePages is never set, so the report is always a single page.
-            scoreHead.Y += Yposition * 2;
+            textPosition.Y += lineSpacing * 2;
             e.Graphics.DrawString(
                 begin +
                 Language.GetMessage(PrintInfoConst.C_PRODUCT_VERSION),
                 Head,
                 nomalBrush,
-                scoreHead);
-            scoreHead.Y += Yposition;
+                textPosition);
+            textPosition.Y += lineSpacing;
             e.Graphics.DrawString(
                  begin +
                 Language.GetMessage(PrintInfoConst.C_SAVE_DATE),
                 Head,
                 nomalBrush,
-                scoreHead);
-            scoreHead.Y += Yposition;
+                textPosition);
+            textPosition.Y += lineSpacing;
             e.Graphics.DrawString(
                 begin +
                 Language.GetMessage(PrintInfoConst.C_APPLICATION_VERSION) + Application.ProductVersion,
                 Head,
                 nomalBrush,
-                scoreHead);
-            scoreHead.Y += Yposition;
+                textPosition);
+            textPosition.Y += lineSpacing;
             e.Graphics.DrawString(
                 begin + Language.GetMessage(PrintInfoConst.C_DRIVER_VERSION) +
                 this.driveVersionBox.Text,
                 Head,
                 nomalBrush,
-                scoreHead);
-            scoreHead.Y += Yposition;
+                textPosition);
+            textPosition.Y += lineSpacing;
             e.Graphics.DrawString(
                 begin + Language.GetMessage(PrintInfoConst.C_DRIVER_ID) +
                 ((ComboBoxItem)this.deviceComboBox.SelectedItem).Text,
                 Head,
                 nomalBrush,
-                scoreHead);
-            scoreHead.Y += Yposition;
+                textPosition);
+            textPosition.Y += lineSpacing;
             BldData bldData = BuildBldData();
-            scoreHead.Y += Yposition * 2;
+            textPosition.Y += lineSpacing * 2;
         }
 
         private void OnPoleCountChanged(object sender, System.EventArgs e)
         {
-            int val = (int)holdValue.Value;
+            int poleCount = (int)holdValue.Value;
             configModified = true;
             // The pole count picks which pulse-per-revolution enum both tach outputs offer. Values
             // outside 1..7 leave the current options unchanged.
-            switch (val)
+            switch (poleCount)
             {
 
                 case 1:
@@ -534,17 +533,17 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         private void OnOutputOptionChanged(object sender, System.EventArgs e)
         {
-            ELLATRO.WinControl.OutputSettings btn = sender as ELLATRO.WinControl.OutputSettings;
-            if (btn != null)
+            ELLATRO.WinControl.OutputSettings outputSettings = sender as ELLATRO.WinControl.OutputSettings;
+            if (outputSettings != null)
             {
                 configModified = true;
-                if ((OutputOption)btn.OutputOption == OutputOption.TachOut)
+                if ((OutputOption)outputSettings.OutputOption == OutputOption.TachOut)
                 {
-                    btn.TachOutVisible = true;
+                    outputSettings.TachOutVisible = true;
                 }
                 else
                 {
-                    btn.TachOutVisible = false;
+                    outputSettings.TachOutVisible = false;
                 }
             }
         }
@@ -561,9 +560,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             UpdateTachPulseCount((int)holdValue.Value);
         }
 
-        private void UpdateTachPulseCount(int val)
+        private void UpdateTachPulseCount(int poleCount)
         {
-            switch (val)
+            switch (poleCount)
             {
                 case 1:
                     // The selected option is cast through the enum that matches the pole count.
@@ -689,9 +688,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             list.Add(Convert.ToInt32(this.gainValue.Value));
             if (!IsSpacingValid(list, 85.5, 256.5))
             {
-                string str1 = Language.GetMessage(AppMsgConst.MSG_ER);
-                string str2 = Language.GetMessage(AppMsgConst.MSG_ER_TITLE);
-                MessageBox.Show(str1, str2);
+                string msg = Language.GetMessage(AppMsgConst.MSG_ER);
+                string title = Language.GetMessage(AppMsgConst.MSG_ER_TITLE);
+                MessageBox.Show(msg, title);
                 // The checks stop at the first group that fails, so only one error is reported.
                 return;
             }
@@ -706,9 +705,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             if (!IsSpacingValid(list, 85.5, 256.5))
             {
 
-                string str1 = Language.GetMessage(AppMsgConst.MSG_ER);
-                string str2 = Language.GetMessage(AppMsgConst.MSG_ER_TITLE);
-                MessageBox.Show(str1, str2);
+                string msg = Language.GetMessage(AppMsgConst.MSG_ER);
+                string title = Language.GetMessage(AppMsgConst.MSG_ER_TITLE);
+                MessageBox.Show(msg, title);
                 return;
             }
             list.Clear();
@@ -722,9 +721,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // AppConst.HallSelectorConst rather than by spacing.
             if (!MatchesHallPattern(list, AppConst.HallSelectorConst))
             {
-                string str1 = Language.GetMessage(AppMsgConst.MSG_ER_TRANS);
-                string str2 = Language.GetMessage(AppMsgConst.MSG_ER_TITLE);
-                MessageBox.Show(str1, str2);
+                string msg = Language.GetMessage(AppMsgConst.MSG_ER_TRANS);
+                string title = Language.GetMessage(AppMsgConst.MSG_ER_TITLE);
+                MessageBox.Show(msg, title);
                 return;
             }
         }
@@ -737,20 +736,20 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private bool IsSpacingValid(List<int> list, double minVal, double maxVal)
         {
             bool result = false;
-            int num = 0;
+            int gap = 0;
             for (int i = 0; i < list.Count; i++)
             {
                 if (i < list.Count - 1)
                 {
                     if (list[i + 1] < list[i])
                     {
-                        num = list[i + 1] + 1024 - list[i];
+                        gap = list[i + 1] + 1024 - list[i];
                     }
                     else
                     {
-                        num = list[i + 1] - list[i];
+                        gap = list[i + 1] - list[i];
                     }
-                    if (num >= minVal && num <= maxVal)
+                    if (gap >= minVal && gap <= maxVal)
                     {
                         result = true;
                     }
@@ -766,13 +765,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // cyclic. Equal values give a gap of 0 and fail whenever minVal is above 0.
                     if (list[0] < list[list.Count - 1])
                     {
-                        num = list[0] + 1024 - list[list.Count - 1];
+                        gap = list[0] + 1024 - list[list.Count - 1];
                     }
                     else
                     {
-                        num = list[0] - list[list.Count - 1];
+                        gap = list[0] - list[list.Count - 1];
                     }
-                    if (num >= minVal && num <= maxVal)
+                    if (gap >= minVal && gap <= maxVal)
                     {
                         result = true;
                     }
@@ -789,36 +788,36 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// <summary>
         /// true=相邻两项之和排序后与给定序列一致，false=不一致
         /// </summary>
-        /// <param name="list1"></param>
-        /// <param name="list2"></param>
+        /// <param name="values"></param>
+        /// <param name="pattern"></param>
         /// <returns></returns>
-        private bool MatchesHallPattern(List<int> list1, List<int> list2)
+        private bool MatchesHallPattern(List<int> values, List<int> pattern)
         {
             bool result = false;
-            List<int> lstTemp = new List<int>();
+            List<int> sums = new List<int>();
             // Builds the cyclic sums of neighbours, including last plus first. Example: 1,2,3
             // gives sums 3,5,4, sorted to 3,4,5.
-            for (int i = 0; i < list1.Count; i++)
+            for (int i = 0; i < values.Count; i++)
             {
-                if (i < list1.Count - 1)
+                if (i < values.Count - 1)
                 {
-                    int num = 0;
-                    num = list1[i] + list1[i + 1];
-                    lstTemp.Add(num);
+                    int sum = 0;
+                    sum = values[i] + values[i + 1];
+                    sums.Add(sum);
                 }
                 else
                 {
-                    int num = 0;
-                    num = list1[list1.Count - 1] + list1[0];
-                    lstTemp.Add(num);
+                    int sum = 0;
+                    sum = values[values.Count - 1] + values[0];
+                    sums.Add(sum);
                 }
             }
-            lstTemp.Sort();
-            // list2 must be sorted ascending and hold at least list1.Count items, or the indexing
-            // throws. Extra items in list2 are ignored, and an empty list1 returns false.
-            for (int i = 0; i < lstTemp.Count; i++)
+            sums.Sort();
+            // pattern must be sorted ascending and hold at least values.Count items, or the indexing
+            // throws. Extra items in pattern are ignored, and an empty values returns false.
+            for (int i = 0; i < sums.Count; i++)
             {
-                if (lstTemp[i] == list2[i])
+                if (sums[i] == pattern[i])
                 {
                     result = true;
                 }
