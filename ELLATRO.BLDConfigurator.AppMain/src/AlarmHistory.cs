@@ -27,13 +27,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private void AlarmHistory_Load(object sender, EventArgs e)
         {
             this.Font = new Font("Tahoma", 9);
-            string title = Language.GetMessage("After Alarm Reset, Pls Power Off and on");
-            string message = Language.GetMessage("Communication Error");
+            string message = Language.GetMessage("After Alarm Reset, Pls Power Off and on");
+            string caption = Language.GetMessage("Communication Error");
             // With no open link the form closes itself during Load, so nothing is sent to the
             // drive.
             if (_com.IsOpen == false)
             {
-                MessageBox.Show(title, message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
                 return;
             }
@@ -42,17 +42,17 @@ namespace ELLATRO.BLDConfigurator.AppMain
             if (!AppSettings.IsACLMode)
             {
                 _com.SendSCLCommand("ENABLESTATUSREG");
-                TimeHelper.Delay(250, false);
+                TimeHelper.Delay(Common.AppConst.ModeSwitchDelay, false);
                 AppSettings.IsACLMode = true;
             }
-            List<byte> readTemp = _com.ExecuteACLCommand("sr4", 16);
+            List<byte> reply = _com.ExecuteACLCommand("sr4", 16);
             // A reply shorter than 16 bytes leaves the previous history shown; a longer one is cut
             // to its first 16 bytes, the size the history control is given.
-            if (readTemp.Count >= 16)
+            if (reply.Count >= 16)
             {
-                if (readTemp.Count > 16)
-                    readTemp.RemoveRange(16, readTemp.Count - 16);
-                this.alarmHistory.AlarmCodeHistory = readTemp.ToArray();
+                if (reply.Count > 16)
+                    reply.RemoveRange(16, reply.Count - 16);
+                this.alarmHistory.AlarmCodeHistory = reply.ToArray();
             }
         }
 
@@ -61,18 +61,18 @@ namespace ELLATRO.BLDConfigurator.AppMain
             if (!AppSettings.IsACLMode)
             {
                 _com.SendSCLCommand("ENABLESTATUSREG");
-                TimeHelper.Delay(250, false);
+                TimeHelper.Delay(Common.AppConst.ModeSwitchDelay, false);
                 AppSettings.IsACLMode = true;
             }
 
             // Unlike Load, a manual read sends ld4 before sr4.
             _com.SendACLCommand("ld4");
-            List<byte> readTemp = _com.ExecuteACLCommand("sr4", 16);
-            if (readTemp.Count >= 16)
+            List<byte> reply = _com.ExecuteACLCommand("sr4", 16);
+            if (reply.Count >= 16)
             {
-                if (readTemp.Count > 16)
-                    readTemp.RemoveRange(16, readTemp.Count - 16);
-                this.alarmHistory.AlarmCodeHistory = readTemp.ToArray();
+                if (reply.Count > 16)
+                    reply.RemoveRange(16, reply.Count - 16);
+                this.alarmHistory.AlarmCodeHistory = reply.ToArray();
             }
         }
 

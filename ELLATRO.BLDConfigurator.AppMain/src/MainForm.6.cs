@@ -145,7 +145,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         {
             // This returns false when no drive is selected, so callers need no null check of their
             // own.
-            return AppSettings.CurrentSelectedDriveInfo != null && AppSettings.CurrentSelectedDriveInfo.ModelNumber_NR == 191;
+            return AppSettings.CurrentSelectedDriveInfo != null && AppSettings.CurrentSelectedDriveInfo.ModelNumber_NR == (int)AppEnum.DriveModel.NewBLD10;
         }
 
         #endregion
@@ -218,11 +218,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
             }
 
             // The rates are tried from lowest to highest, and the first one that answers is kept.
-            int[] barRates = { 9600, 19200, 38400, 57600, 115200 };
+            int[] baudRates = { 9600, 19200, 38400, 57600, 115200 };
             isBusy = false;
-            for (int i = 0; i < barRates.Length; i++)
+            for (int i = 0; i < baudRates.Length; i++)
             {
-                communication.BaudRate = barRates[i];
+                communication.BaudRate = baudRates[i];
                 baudRateComboBox.Text = communication.BaudRate.ToString();
 
                 // The Off, On, Off toggle with pauses is sent before each probe at the new rate.
@@ -266,7 +266,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 // When no rate answers, the port falls back to the first rate. baudRateComboBox still shows
                 // the last rate tried.
-                communication.BaudRate = barRates[0];
+                communication.BaudRate = baudRates[0];
             }
 
             // This is set even when detection fails, so ExitTestMode always runs its restore
@@ -413,18 +413,18 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     else if (response.Length >= 4 && !response.Contains(Common.AppConst.CommunicationError_Help))
                     {
                         int nRsbReadValue = 0;
-                        int[] barRates = { 1, 4, 32, 64, 512 };
+                        int[] statusMasks = { 1, 4, 32, 64, 512 };
                         // The status reply is read as hexadecimal. If parsing fails, TryParse
                         // leaves the value at 0, so every light turns Silver and the drive shows
                         // as not ready.
                         int.TryParse(response, System.Globalization.NumberStyles.HexNumber, null, out nRsbReadValue);
-                        for (int i = 0; i < barRates.Length; i++)
+                        for (int i = 0; i < statusMasks.Length; i++)
                         {
                             // A light is Green only when every bit of its mask is set. Each mask
                             // here is a single bit, and light index i follows the array order, not
                             // the bit value.
-                            bool bRet = (nRsbReadValue & barRates[i]) == barRates[i];
-                            if (bRet)
+                            bool isSet = (nRsbReadValue & statusMasks[i]) == statusMasks[i];
+                            if (isSet)
                             {
                                 driveStatusList.SetStatus(i, WinControl.StatusList.StatusColor.Green);
                             }
@@ -437,20 +437,20 @@ namespace ELLATRO.BLDConfigurator.AppMain
                             // readiness but never set it, so a fault overrides the ready bit
                             // whatever their order in the array. Masks 32 and 64 only colour their
                             // lights.
-                            switch (barRates[i])
+                            switch (statusMasks[i])
                             {
                                 case 1:
-                                    bConfigureReady = bRet;
+                                    bConfigureReady = isSet;
                                     break;
                                 case 4:
-                                    if (bRet)
+                                    if (isSet)
                                     {
-                                        bHasFault = bRet;
-                                        bConfigureReady = !bRet;
+                                        bHasFault = isSet;
+                                        bConfigureReady = !isSet;
                                     }
                                     break;
                                 case 512:
-                                    bHasWarning = bRet;
+                                    bHasWarning = isSet;
                                     break;
                             }
                         }
@@ -494,7 +494,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // This avoids an extra round trip on the other tabs.
                     if (mainTabs.SelectedIndex == 0)
                     {
-                        int[] analogSwitchBars = { 8, 16, 32, 64, 128, 256, 512, 1024, 2048, 4096, 8192, 16384 };
+                        int[] analogSwitchMasks = { 8, 16, 32, 64, 128, 256, 512, 1024, 2048, 4096, 8192, 16384 };
                         int nRsbAnalogSwitch = 0;
 
                         this.PendingCommand = string.Format("{0}DGI", ResponseText);
@@ -504,13 +504,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         if (analogSwitchCode.Length >= 4 && !analogSwitchCode.Contains(Common.AppConst.CommunicationError_Help))
                         {
                             int.TryParse(analogSwitchCode, System.Globalization.NumberStyles.HexNumber, null, out nRsbAnalogSwitch);
-                            for (int i = 0; i < analogSwitchBars.Length; i++)
+                            for (int i = 0; i < analogSwitchMasks.Length; i++)
                             {
                                 // Index i maps to mask 8 << i. For example, i = 0 tests 8 and i =
                                 // 11 tests 16384. If alarmStatusList holds fewer than 12 entries,
                                 // the call still passes the higher indexes.
-                                bool bRet = (nRsbAnalogSwitch & analogSwitchBars[i]) == analogSwitchBars[i];
-                                if (bRet)
+                                bool isSet = (nRsbAnalogSwitch & analogSwitchMasks[i]) == analogSwitchMasks[i];
+                                if (isSet)
                                 {
                                     alarmStatusList.SetStatus(i, WinControl.StatusList.StatusColor.Yellow);
                                 }
@@ -535,15 +535,15 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         // characters are required before parsing.
                         nRsbStatusValue = Convert.ToInt32(pinStatusCode, 2);
 
-                        int iOutputCount = this.inputStatusList.Count;
-                        for (int i = 0; i < iOutputCount; i++)
+                        int inputLightCount = this.inputStatusList.Count;
+                        for (int i = 0; i < inputLightCount; i++)
                         {
                             // Bit i of the reply drives light i. For example, i = 3 tests mask 8.
                             // A set bit shows Silver and a clear bit shows Green, which is the
                             // reverse of the other light lists.
-                            int currentbar = Convert.ToInt32(Math.Pow(2, i));
-                            bool bRet = (nRsbStatusValue & currentbar) == currentbar;
-                            if (bRet)
+                            int bitMask = Convert.ToInt32(Math.Pow(2, i));
+                            bool isSet = (nRsbStatusValue & bitMask) == bitMask;
+                            if (isSet)
                             {
                                 inputStatusList.SetStatus(i, WinControl.StatusList.StatusColor.Silver);
                             }
@@ -566,12 +566,12 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         // the input status lights above.
                         nNetStatus = Convert.ToInt32(netInputStatus, 2);
 
-                        int iInputCount = this.outStatusList.Count;
-                        for (int i = 0; i < iInputCount; i++)
+                        int outputLightCount = this.outStatusList.Count;
+                        for (int i = 0; i < outputLightCount; i++)
                         {
-                            int currentbar = Convert.ToInt32(Math.Pow(2, i));
-                            bool bRet = (nNetStatus & currentbar) == currentbar;
-                            if (bRet)
+                            int bitMask = Convert.ToInt32(Math.Pow(2, i));
+                            bool isSet = (nNetStatus & bitMask) == bitMask;
+                            if (isSet)
                             {
                                 outStatusList.SetStatus(i, WinControl.StatusList.StatusColor.Green);
                             }
@@ -682,40 +682,39 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // 创建产品信息的元素
             XmlNode elementProduct = xmlDocument.CreateElement("ProductInformation");
 
-            XmlNode elementType = xmlDocument.CreateNode(XmlNodeType.Element, "Type", string.Empty);
-            elementType.InnerText = Application.ProductName;
-            elementProduct.AppendChild(elementType);
+            XmlNode elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "Type", string.Empty);
+            elementItem.InnerText = Application.ProductName;
+            elementProduct.AppendChild(elementItem);
 
-            elementType = xmlDocument.CreateNode(XmlNodeType.Element, "Version", string.Empty);
-            elementType.InnerText = Application.ProductVersion;
-            elementProduct.AppendChild(elementType);
+            elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "Version", string.Empty);
+            elementItem.InnerText = Application.ProductVersion;
+            elementProduct.AppendChild(elementItem);
 
-            elementType = xmlDocument.CreateNode(XmlNodeType.Element, "ModelCode", string.Empty);
-            elementType.InnerText = driveVersionBox.Text.Trim();
-            elementProduct.AppendChild(elementType);
+            elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "ModelCode", string.Empty);
+            elementItem.InnerText = driveVersionBox.Text.Trim();
+            elementProduct.AppendChild(elementItem);
 
             ELLATRO.ControlHelper.ComboBoxItem item = (ELLATRO.ControlHelper.ComboBoxItem)deviceComboBox.SelectedItem;
-            elementType = xmlDocument.CreateNode(XmlNodeType.Element, "ModelIndex", string.Empty);
+            elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "ModelIndex", string.Empty);
             if (item != null)
             {
-                elementType.InnerText = item.Value.ToString();
+                elementItem.InnerText = item.Value.ToString();
             }
             else
             {
-                elementType.InnerText = string.Empty;
+                elementItem.InnerText = string.Empty;
             }
-            elementProduct.AppendChild(elementType);
+            elementProduct.AppendChild(elementItem);
             root.AppendChild(elementProduct);
 
             // 创建参数配置
             XmlNode elementConfig = xmlDocument.CreateElement("ParameterConfigurationInformation");
             // Each public property of BldData becomes one element named after it, with ToString as
             // its text. A null property value throws, and the save handler reports the exception.
-            foreach (PropertyInfo field in savedDataInfo.GetType().GetProperties())
+            foreach (PropertyInfo property in savedDataInfo.GetType().GetProperties())
             {
-                XmlNode element = xmlDocument.CreateNode(XmlNodeType.Element, field.Name, string.Empty);
-                object valueObj = field.GetValue(savedDataInfo, null);
-                element.InnerText = valueObj.ToString();
+                XmlNode element = xmlDocument.CreateNode(XmlNodeType.Element, property.Name, string.Empty);
+                element.InnerText = property.GetValue(savedDataInfo, null).ToString();
                 elementConfig.AppendChild(element);
             }
             root.AppendChild(elementConfig);
@@ -769,9 +768,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             DataTable motorTable = null;
             string errorMessage = string.Empty;
 
-            BLLMotorData blLmotordata = new BLLMotorData();
-            motorTable = blLmotordata.GetMotorList(ref errorMessage);
-            int iIndex = motorNameCombo.SelectedIndex;
+            BLLMotorData bllMotorData = new BLLMotorData();
+            motorTable = bllMotorData.GetMotorList(ref errorMessage);
+            int oldIndex = motorNameCombo.SelectedIndex;
 
             // The old index is read before rebinding, so the same position stays selected when the
             // list still has that many rows.
@@ -780,13 +779,13 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 // An index past the end falls back to the first motor. Index -1 is passed on as it
                 // is.
-                if (iIndex >= motorNameCombo.Items.Count)
+                if (oldIndex >= motorNameCombo.Items.Count)
                 {
                     motorNameCombo.SelectedIndex = 0;
                 }
                 else
                 {
-                    motorNameCombo.SelectedIndex = iIndex;
+                    motorNameCombo.SelectedIndex = oldIndex;
                 }
             }
         }
@@ -822,11 +821,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // Range handlers are turned off while motor values load and turned back on afterwards.
             AutoReconnect = false;
             string errorMessage = string.Empty;
-            BLLMotorData blLmotordata = new BLLMotorData();
+            BLLMotorData bllMotorData = new BLLMotorData();
             ELLATRO.ControlHelper.ComboBoxItem item = (ELLATRO.ControlHelper.ComboBoxItem)this.motorNameCombo.SelectedItem;
             if (item != null)
             {
-                MotorData motordata = blLmotordata.GetMotorInfo(string.Empty, item.Text, ref errorMessage);
+                MotorData motordata = bllMotorData.GetMotorInfo(string.Empty, item.Text, ref errorMessage);
                 if (rs232Radio.Checked)
                 {
                     ApplyMotorData(motordata);

@@ -16,13 +16,13 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 			if (communication == null) {
 				communication = ELLATRO.Communication.CommunicationFactory.GetInstance().CreateCommunication(CommunicationFactory.CommunicationType.SerialPort);
 			}
-			string errorMsg = string.Empty;
+			string errorTitle = string.Empty;
 			try {
-				string address = communicationSettings.PortName;
+				string portName = communicationSettings.PortName;
 				if (communication.IsOpen) {
 					communication.Close();
 				}
-				communication.Address = address;
+				communication.Address = portName;
 				communication.RS485Address = communicationSettings.RS485Address;
 
 				try {
@@ -32,14 +32,14 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 				// Open failures are swallowed above, so the result is judged from ErrorMessage and
 				// IsOpen instead. Both checks can fire for one attempt.
 				if (communication.ErrorMessage.Length > 0) {
-					errorMsg = Language.GetMessage("TITLE_CONNECT_ERROR");
-					MessageBox.Show(communication.ErrorMessage, errorMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					errorTitle = Language.GetMessage("TITLE_CONNECT_ERROR");
+					MessageBox.Show(communication.ErrorMessage, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				if (!communication.IsOpen) {
-					MessageBox.Show(Language.GetMessage("MSG_CONNECT_CHECK_COMM_SETTINGS"), errorMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(Language.GetMessage("MSG_CONNECT_CHECK_COMM_SETTINGS"), errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-			} catch (Exception e1) {
-				MessageBox.Show(e1.Message, errorMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			} catch (Exception exp) {
+				MessageBox.Show(exp.Message, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} finally {
 				// Runs on success and failure alike, so controls and the connection check always
 				// return to the same state.
@@ -53,7 +53,7 @@ namespace ELLATRO.BLDConfigurator.AppMain {
         /// Any open port is closed first, so reopening picks up the address just set. The arguments
         /// are not used.
         /// </summary>
-        private bool Open(params object[] Address) {
+        private bool Open(params object[] args) {
 			if (communication.IsOpen) {
 				communication.Close();
 			}
@@ -72,14 +72,14 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 			}
 			PausePolling();
 
-			string errorMsg = string.Empty;
+			string errorTitle = string.Empty;
 			try {
 				ResponseText = communicationSettings.RS485Address;
 				communication.RS485Address = ResponseText;
 				return;
-			} catch (Exception e1) {
-				errorMsg = Language.GetMessage("TITLE_COMMUNICATION_ERROR");
-				MessageBox.Show(e1.Message, errorMsg, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			} catch (Exception exp) {
+				errorTitle = Language.GetMessage("TITLE_COMMUNICATION_ERROR");
+				MessageBox.Show(exp.Message, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} finally {
 				firmwareCheckEnabled = false;
 				SetControlsEnabled(firmwareCheckEnabled);
