@@ -126,10 +126,10 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     && !AppSettings.CurrentSelectedDriveInfo.HaveRS485AddressSwitch_YN
                     && AppSettings.CurrentSelectedDriveInfo.RS485Drive_YN)
                 {
-                    ComboBoxItem addressItem = (ComboBoxItem)this.rs485AddressComboBox.SelectedItem;
-                    if (addressItem != null)
+                    ComboBoxItem _item = (ComboBoxItem)this.rs485AddressComboBox.SelectedItem;
+                    if (_item != null)
                     {
-                        communicationSettings.RS485Address = addressItem.Value.ToString();
+                        communicationSettings.RS485Address = _item.Value.ToString();
                         communication.RS485Address = communicationSettings.RS485Address;
                     }
                 }

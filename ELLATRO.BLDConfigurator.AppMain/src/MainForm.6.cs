@@ -682,29 +682,29 @@ namespace ELLATRO.BLDConfigurator.AppMain
             // 创建产品信息的元素
             XmlNode elementProduct = xmlDocument.CreateElement("ProductInformation");
 
-            XmlNode elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "Type", string.Empty);
-            elementItem.InnerText = Application.ProductName;
-            elementProduct.AppendChild(elementItem);
+            XmlNode elementType = xmlDocument.CreateNode(XmlNodeType.Element, "Type", string.Empty);
+            elementType.InnerText = Application.ProductName;
+            elementProduct.AppendChild(elementType);
 
-            elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "Version", string.Empty);
-            elementItem.InnerText = Application.ProductVersion;
-            elementProduct.AppendChild(elementItem);
+            elementType = xmlDocument.CreateNode(XmlNodeType.Element, "Version", string.Empty);
+            elementType.InnerText = Application.ProductVersion;
+            elementProduct.AppendChild(elementType);
 
-            elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "ModelCode", string.Empty);
-            elementItem.InnerText = driveVersionBox.Text.Trim();
-            elementProduct.AppendChild(elementItem);
+            elementType = xmlDocument.CreateNode(XmlNodeType.Element, "ModelCode", string.Empty);
+            elementType.InnerText = driveVersionBox.Text.Trim();
+            elementProduct.AppendChild(elementType);
 
             ELLATRO.ControlHelper.ComboBoxItem item = (ELLATRO.ControlHelper.ComboBoxItem)deviceComboBox.SelectedItem;
-            elementItem = xmlDocument.CreateNode(XmlNodeType.Element, "ModelIndex", string.Empty);
+            elementType = xmlDocument.CreateNode(XmlNodeType.Element, "ModelIndex", string.Empty);
             if (item != null)
             {
-                elementItem.InnerText = item.Value.ToString();
+                elementType.InnerText = item.Value.ToString();
             }
             else
             {
-                elementItem.InnerText = string.Empty;
+                elementType.InnerText = string.Empty;
             }
-            elementProduct.AppendChild(elementItem);
+            elementProduct.AppendChild(elementType);
             root.AppendChild(elementProduct);
 
             // 创建参数配置

@@ -38,8 +38,8 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 				if (!communication.IsOpen) {
 					MessageBox.Show(Language.GetMessage("MSG_CONNECT_CHECK_COMM_SETTINGS"), errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-			} catch (Exception exp) {
-				MessageBox.Show(exp.Message, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			} catch (Exception e1) {
+				MessageBox.Show(e1.Message, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} finally {
 				// Runs on success and failure alike, so controls and the connection check always
 				// return to the same state.
@@ -77,9 +77,9 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 				ResponseText = communicationSettings.RS485Address;
 				communication.RS485Address = ResponseText;
 				return;
-			} catch (Exception exp) {
+			} catch (Exception e1) {
 				errorTitle = Language.GetMessage("TITLE_COMMUNICATION_ERROR");
-				MessageBox.Show(exp.Message, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(e1.Message, errorTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} finally {
 				firmwareCheckEnabled = false;
 				SetControlsEnabled(firmwareCheckEnabled);
