@@ -31,7 +31,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
             // In this branch the motor name comes from the combo box and MotorFlag is 1; in the
             // custom branch the flag is 0.
-            if (this.rs232Radio.Checked)
+            if (this.catalogueMotorRadio.Checked)
             {
                 // An empty or blank motor name shows an error message and stops the build; no
                 // partial record is returned.
@@ -73,11 +73,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //2
             data.CurrentIntegGain = this.currentIntegralGainBar.Value;
             //3
-            data.VelocityModeGain = this.filterTrackBar.Value;
+            data.VelocityModeGain = this.velocityModeGainBar.Value;
             //4
-            data.VelocityModeIntegGain = this.currentTrackBar.Value;
+            data.VelocityModeIntegGain = this.velocityModeIntegralGainBar.Value;
             //5
-            data.VelocityFeedfwd = this.brightnessTrackBar.Value;
+            data.VelocityFeedfwd = this.velocityFeedforwardBar.Value;
             //6
             data.OutputPolarity = Convert.ToInt32(this.outputPolarityList.SelectedValue);
             //7
@@ -87,19 +87,19 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //9 
             data.ControlMode = this.controlModeList.SelectedIndex;
             //10
-            data.AnalogFilterFrequency = this.accelValue.Value;
+            data.AnalogFilterFrequency = this.analogFilterFrequencyBox.Value;
             //11
             data.MaxCurrent = this.maxCurrentBox.Value * 100.0;
             //12
-            data.PeakCurrent = this.limitDoubleUpDown.Value * 100.0;
+            data.PeakCurrent = this.peakCurrentBox.Value * 100.0;
             //13
             data.JogVelocity = this.jogVelocityEditor.Value * 240.0;
             //14
-            data.JogAccel = this.decelEditor.Value * 6.0;
+            data.JogAccel = this.jogAccelEditor.Value * 6.0;
             //15
-            data.JogDecel = this.jerkEditor.Value * 6.0;
+            data.JogDecel = this.jogDecelEditor.Value * 6.0;
             //16
-            data.PoleCount = (int)this.holdValue.Value;
+            data.PoleCount = (int)this.poleCountBox.Value;
             //17
             data.CurrentFliterFrequency = this.currentFilterFrequencyBar.Value;
             //18
@@ -156,21 +156,21 @@ namespace ELLATRO.BLDConfigurator.AppMain
             data.CurrentSetFlag = Convert.ToInt32(this.currentLoopList.SelectedValue);
 
             //20
-            data.VelocitySetting1 = this.targetSpeedEditor.Value * 240.0;
+            data.VelocitySetting1 = this.velocitySetting1Editor.Value * 240.0;
             //21
-            data.VelocitySetting2 = this.rampSpeedEditor.Value * 240.0;
+            data.VelocitySetting2 = this.velocitySetting2Editor.Value * 240.0;
             //22
-            data.VelocitySetting3 = this.returnSpeedEditor.Value * 240.0;
+            data.VelocitySetting3 = this.velocitySetting3Editor.Value * 240.0;
             //23
-            data.VelocitySetting4 = this.searchSpeedEditor.Value * 240.0;
+            data.VelocitySetting4 = this.velocitySetting4Editor.Value * 240.0;
             //24
             data.VelocitySetting5 = this.velocitySetting5Editor.Value * 240.0;
             //25
-            data.VelocitySetting6 = this.homeSpeedEditor.Value * 240.0;
+            data.VelocitySetting6 = this.velocitySetting6Editor.Value * 240.0;
             //26
-            data.VelocitySetting7 = this.creepSpeedEditor.Value * 240.0;
+            data.VelocitySetting7 = this.velocitySetting7Editor.Value * 240.0;
             //27
-            data.VelocitySetting8 = this.jogSpeedEditor.Value * 240.0;
+            data.VelocitySetting8 = this.velocitySetting8Editor.Value * 240.0;
             //28
             data.InputOption1 = (int)AppEnum.InputoptionX1.Direction;
             //29
@@ -226,7 +226,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
             data.VelocityErrorRange = this.velocityErrorRangeEditor.Value * 240.0;
 
-            ComboBoxItem groupItem = (ComboBoxItem)this.commPortCombo.SelectedItem;
+            ComboBoxItem groupItem = (ComboBoxItem)this.rs485GroupCombo.SelectedItem;
 
             if (groupItem != null)
             {
@@ -262,19 +262,19 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //43
             data.MotorMaxCurrent = this.motorMaxCurrentBox.Value * 100.0;
             //44
-            data.MotorRatedSpeed = this.endSpeedEditor.Value * 240.0;
+            data.MotorRatedSpeed = this.motorRatedSpeedEditor.Value * 240.0;
             //45
-            data.MotorMaxSpeed = this.minVelocityEditor.Value * 240.0;
+            data.MotorMaxSpeed = this.motorMaxSpeedEditor.Value * 240.0;
             //46
             data.WaveSpeed = Convert.ToInt32(this.waveSpeedList.SelectedValue) * 240;
             //47
-            data.MotorWeakenCurrent = Convert.ToInt32(this.loopDelayValue.Value);
+            data.MotorWeakenCurrent = Convert.ToInt32(this.fluxWeakeningCurrentBox.Value);
             //48
             data.MotorWeakenGain = Convert.ToInt32(this.fluxWeakeningGainBox.Value);
             //49
-            data.MotorWeakenIntegGain = Convert.ToInt32(this.loopGainValue.Value);
+            data.MotorWeakenIntegGain = Convert.ToInt32(this.fluxWeakeningIntegralGainBox.Value);
             //50
-            data.WindWiring = Convert.ToUInt32(this.stepValue.Value);
+            data.WindWiring = Convert.ToUInt32(this.windWiringBox.Value);
             //51
             data.HallAngleCW1 = Convert.ToUInt32(this.hallAngleCw1Box.Value);
             //52
@@ -282,23 +282,23 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //53
             data.HallAngleCW3 = Convert.ToUInt32(this.hallAngleCw3Box.Value);
             //54
-            data.HallAngleCW4 = Convert.ToUInt32(this.dampingValue.Value);
+            data.HallAngleCW4 = Convert.ToUInt32(this.hallAngleCw4Box.Value);
             //55
             data.HallAngleCW5 = Convert.ToUInt32(this.hallAngleCw5Box.Value);
             //56
-            data.HallAngleCW6 = Convert.ToUInt32(this.gainValue.Value);
+            data.HallAngleCW6 = Convert.ToUInt32(this.hallAngleCw6Box.Value);
             //57
             data.HallAngleCCW1 = Convert.ToUInt32(this.hallAngleCcw1Box.Value);
             //58
-            data.HallAngleCCW2 = Convert.ToUInt32(this.gearRatioValue.Value);
+            data.HallAngleCCW2 = Convert.ToUInt32(this.hallAngleCcw2Box.Value);
             //59
             data.HallAngleCCW3 = Convert.ToUInt32(this.hallAngleCcw3Box.Value);
             //60
             data.HallAngleCCW4 = Convert.ToUInt32(this.hallAngleCcw4Box.Value);
             //61
-            data.HallAngleCCW5 = Convert.ToUInt32(this.backlashValue.Value);
+            data.HallAngleCCW5 = Convert.ToUInt32(this.hallAngleCcw5Box.Value);
             //62
-            data.HallAngleCCW6 = Convert.ToUInt32(this.filterValue.Value);
+            data.HallAngleCCW6 = Convert.ToUInt32(this.hallAngleCcw6Box.Value);
             //63
             data.HallSector1 = Convert.ToUInt32(this.hallSector1Box.Value);
             //64
@@ -306,11 +306,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
             //65
             data.HallSector3 = Convert.ToUInt32(this.hallSector3Box.Value);
             //66
-            data.HallSector4 = Convert.ToUInt32(this.hallSector3Step4.Value);
+            data.HallSector4 = Convert.ToUInt32(this.hallSector4Box.Value);
             //67
-            data.HallSector5 = Convert.ToUInt32(this.addressValue.Value);
+            data.HallSector5 = Convert.ToUInt32(this.hallSector5Box.Value);
             //68
-            data.HallSector6 = Convert.ToUInt32(this.delayValue.Value);
+            data.HallSector6 = Convert.ToUInt32(this.hallSector6Box.Value);
             return data;
         }
 

@@ -58,30 +58,30 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     this.jogVelocityEditor.Value = bldData.JogVelocity / 240.0;
                     // Acceleration-type values are stored scaled by 6. For example, 30 shows as
                     // 5.0.
-                    this.decelEditor.Value = bldData.JogAccel / 6.0;
-                    this.jerkEditor.Value = bldData.JogDecel / 6.0;
+                    this.jogAccelEditor.Value = bldData.JogAccel / 6.0;
+                    this.jogDecelEditor.Value = bldData.JogDecel / 6.0;
                     this.maxAccelEditor.Value = bldData.MaxAccel / 6.0;
                     this.velocityErrorRangeEditor.Value = bldData.VelocityErrorRange / 240.0;
-                    this.accelValue.Value = bldData.AnalogFilterFrequency;
+                    this.analogFilterFrequencyBox.Value = bldData.AnalogFilterFrequency;
                     this.analogVelocityScaleEditor.Value = bldData.AnalogVelocityScale / 240.0;
                     // Track bars take the raw stored gain values without scaling. An out-of-range
                     // value throws, which is caught below.
-                    this.filterTrackBar.Value = bldData.VelocityModeGain;
-                    this.currentTrackBar.Value = bldData.VelocityModeIntegGain;
+                    this.velocityModeGainBar.Value = bldData.VelocityModeGain;
+                    this.velocityModeIntegralGainBar.Value = bldData.VelocityModeIntegGain;
                     this.currentGainBar.Value = bldData.CurrentGain;
                     this.currentIntegralGainBar.Value = bldData.CurrentIntegGain;
                     this.currentFilterFrequencyBar.Value = bldData.CurrentFliterFrequency;
                     this.currentClippingGainBar.Value = bldData.CurrentClipingGain;
                     this.currentFilterGainBar.Value = bldData.CurrentFilterGain;
-                    this.brightnessTrackBar.Value = bldData.VelocityFeedfwd;
-                    this.targetSpeedEditor.Value = bldData.VelocitySetting1 / 240.0;
-                    this.rampSpeedEditor.Value = bldData.VelocitySetting2 / 240.0;
-                    this.returnSpeedEditor.Value = bldData.VelocitySetting3 / 240.0;
-                    this.searchSpeedEditor.Value = bldData.VelocitySetting4 / 240.0;
+                    this.velocityFeedforwardBar.Value = bldData.VelocityFeedfwd;
+                    this.velocitySetting1Editor.Value = bldData.VelocitySetting1 / 240.0;
+                    this.velocitySetting2Editor.Value = bldData.VelocitySetting2 / 240.0;
+                    this.velocitySetting3Editor.Value = bldData.VelocitySetting3 / 240.0;
+                    this.velocitySetting4Editor.Value = bldData.VelocitySetting4 / 240.0;
                     this.velocitySetting5Editor.Value = bldData.VelocitySetting5 / 240.0;
-                    this.homeSpeedEditor.Value = bldData.VelocitySetting6 / 240.0;
-                    this.creepSpeedEditor.Value = bldData.VelocitySetting7 / 240.0;
-                    this.jogSpeedEditor.Value = bldData.VelocitySetting8 / 240.0;
+                    this.velocitySetting6Editor.Value = bldData.VelocitySetting6 / 240.0;
+                    this.velocitySetting7Editor.Value = bldData.VelocitySetting7 / 240.0;
+                    this.velocitySetting8Editor.Value = bldData.VelocitySetting8 / 240.0;
                     this.analogVelocityOffsetBox.Value = bldData.AnalogVelocityOffset;
                     this.analogVelocityDeadbandBox.Value = bldData.AnalogVelocityDeadband;
                     // The one-element array only holds Group so its decimal text can be selected
@@ -90,14 +90,14 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     {
                         bldData.Group
                     };
-                    ComboBoxHelper.ShowDefaultValue(this.commPortCombo, groupBytes[0].ToString());
+                    ComboBoxHelper.ShowDefaultValue(this.rs485GroupCombo, groupBytes[0].ToString());
                     ComboBoxHelper.ShowDefaultValue(this.rs485AddressComboBox, bldData.Address.ToString());
                     // The address is pushed into the communication settings only for RS-485 drives
                     // that have no address switch.
                     if (AppSettings.CurrentSelectedDriveInfo.RS485Drive_YN && !AppSettings.CurrentSelectedDriveInfo.HaveRS485AddressSwitch_YN)
                     {
                         this.communicationSettings.RS485Address = bldData.Address.ToString();
-                        this.commPortCombo.Visible = true;
+                        this.rs485GroupCombo.Visible = true;
                     }
                     int controlMode = bldData.ControlMode;
                     int operationMode = bldData.OperationMode;
@@ -252,7 +252,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // Only ChangeMotorDirection 0 or 1 checks a radio button. Any other value
                     // leaves both radio buttons unchecked by this code.
                     this.reverseDirectionRadio.Checked = (bldData.ChangeMotorDirection == 0);
-                    this.enableRadio.Checked = (bldData.ChangeMotorDirection == 1);
+                    this.normalDirectionRadio.Checked = (bldData.ChangeMotorDirection == 1);
                     // Inputs 1 to 4 and 6 to 8 are always shown read-only after loading. Their
                     // values come only from the control mode above.
                     this.input1Settings.Enabled = false;
@@ -298,7 +298,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     this.secondOutputSettings.OutputOption = (AppEnum.OutputOption)bldData.OutputOption2;
                     // PoleCount is written to the form here, before the tach-out options below are
                     // set from the same value.
-                    this.holdValue.Value = bldData.PoleCount;
+                    this.poleCountBox.Value = bldData.PoleCount;
                     // The tach-out setting is applied only to an output configured as option 2.
                     // The other output keeps its previous tach-out option.
                     if (bldData.OutputOption1 == (int)AppEnum.OutputOption.TachOut)
@@ -324,7 +324,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // as stored.
                     if (motorFlag == 1)
                     {
-                        this.rs232Radio.Checked = true;
+                        this.catalogueMotorRadio.Checked = true;
                         // This throws if MotorName is null. The catch below then reports the
                         // error, and only the fields set so far stay loaded.
                         ComboBoxHelper.ShowDefaultText(this.motorNameCombo, bldData.MotorName.Trim());
@@ -345,36 +345,36 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // Currents are stored in hundredths. For example, 350 shows as 3.5.
                     this.motorMaxCurrentBox.Value = bldData.MotorMaxCurrent / 100.0;
                     this.motorRatedCurrentBox.Value = bldData.MotorRatedCurrent / 100.0;
-                    this.minVelocityEditor.Value = bldData.MotorMaxSpeed / 240.0;
-                    this.endSpeedEditor.Value = bldData.MotorRatedSpeed / 240.0;
-                    this.stepValue.Value = bldData.WindWiring;
+                    this.motorMaxSpeedEditor.Value = bldData.MotorMaxSpeed / 240.0;
+                    this.motorRatedSpeedEditor.Value = bldData.MotorRatedSpeed / 240.0;
+                    this.windWiringBox.Value = bldData.WindWiring;
                     // Hall sector and angle values are shown unscaled; the cast only widens them
                     // to double.
                     this.hallSector1Box.Value = (double)bldData.HallSector1;
                     this.hallSector2Box.Value = (double)bldData.HallSector2;
                     this.hallSector3Box.Value = (double)bldData.HallSector3;
-                    this.hallSector3Step4.Value = (double)bldData.HallSector4;
-                    this.addressValue.Value = (double)bldData.HallSector5;
-                    this.delayValue.Value = (double)bldData.HallSector6;
+                    this.hallSector4Box.Value = (double)bldData.HallSector4;
+                    this.hallSector5Box.Value = (double)bldData.HallSector5;
+                    this.hallSector6Box.Value = (double)bldData.HallSector6;
                     this.hallAngleCw1Box.Value = (double)bldData.HallAngleCW1;
                     this.hallAngleCw2Box.Value = (double)bldData.HallAngleCW2;
                     this.hallAngleCw3Box.Value = (double)bldData.HallAngleCW3;
-                    this.dampingValue.Value = (double)bldData.HallAngleCW4;
+                    this.hallAngleCw4Box.Value = (double)bldData.HallAngleCW4;
                     this.hallAngleCw5Box.Value = (double)bldData.HallAngleCW5;
-                    this.gainValue.Value = (double)bldData.HallAngleCW6;
+                    this.hallAngleCw6Box.Value = (double)bldData.HallAngleCW6;
                     this.hallAngleCcw1Box.Value = (double)bldData.HallAngleCCW1;
-                    this.gearRatioValue.Value = (double)bldData.HallAngleCCW2;
+                    this.hallAngleCcw2Box.Value = (double)bldData.HallAngleCCW2;
                     this.hallAngleCcw3Box.Value = (double)bldData.HallAngleCCW3;
                     this.hallAngleCcw4Box.Value = (double)bldData.HallAngleCCW4;
-                    this.backlashValue.Value = (double)bldData.HallAngleCCW5;
-                    this.filterValue.Value = (double)bldData.HallAngleCCW6;
-                    this.loopDelayValue.Value = (double)bldData.MotorWeakenCurrent;
+                    this.hallAngleCcw5Box.Value = (double)bldData.HallAngleCCW5;
+                    this.hallAngleCcw6Box.Value = (double)bldData.HallAngleCCW6;
+                    this.fluxWeakeningCurrentBox.Value = (double)bldData.MotorWeakenCurrent;
                     this.fluxWeakeningGainBox.Value = (double)bldData.MotorWeakenGain;
-                    this.loopGainValue.Value = (double)bldData.MotorWeakenIntegGain;
+                    this.fluxWeakeningIntegralGainBox.Value = (double)bldData.MotorWeakenIntegGain;
                     // Current limits use the same hundredths scaling as the motor currents. For
                     // example, 1200 shows as 12.0.
                     this.maxCurrentBox.Value = bldData.MaxCurrent / 100.0;
-                    this.limitDoubleUpDown.Value = bldData.PeakCurrent / 100.0;
+                    this.peakCurrentBox.Value = bldData.PeakCurrent / 100.0;
                 }
             }
             catch (Exception ex)
@@ -395,35 +395,35 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 if (bldData != null)
                 {
                     this.jogVelocityEditor.Value = bldData.JogVelocity / 240.0;
-                    this.decelEditor.Value = bldData.JogAccel / 6.0;
-                    this.jerkEditor.Value = bldData.JogDecel / 6.0;
+                    this.jogAccelEditor.Value = bldData.JogAccel / 6.0;
+                    this.jogDecelEditor.Value = bldData.JogDecel / 6.0;
                     this.maxAccelEditor.Value = bldData.MaxAccel / 6.0;
                     this.velocityErrorRangeEditor.Value = bldData.VelocityErrorRange / 240.0;
-                    this.accelValue.Value = bldData.AnalogFilterFrequency;
+                    this.analogFilterFrequencyBox.Value = bldData.AnalogFilterFrequency;
                     this.analogVelocityScaleEditor.Value = bldData.AnalogVelocityScale / 240.0;
-                    this.filterTrackBar.Value = bldData.VelocityModeGain;
-                    this.currentTrackBar.Value = bldData.VelocityModeIntegGain;
+                    this.velocityModeGainBar.Value = bldData.VelocityModeGain;
+                    this.velocityModeIntegralGainBar.Value = bldData.VelocityModeIntegGain;
                     this.currentGainBar.Value = bldData.CurrentGain;
                     this.currentIntegralGainBar.Value = bldData.CurrentIntegGain;
                     this.currentFilterFrequencyBar.Value = bldData.CurrentFliterFrequency;
                     this.currentClippingGainBar.Value = bldData.CurrentClipingGain;
                     this.currentFilterGainBar.Value = bldData.CurrentFilterGain;
-                    this.brightnessTrackBar.Value = bldData.VelocityFeedfwd;
-                    this.targetSpeedEditor.Value = bldData.VelocitySetting1 / 240.0;
-                    this.rampSpeedEditor.Value = bldData.VelocitySetting2 / 240.0;
-                    this.returnSpeedEditor.Value = bldData.VelocitySetting3 / 240.0;
-                    this.searchSpeedEditor.Value = bldData.VelocitySetting4 / 240.0;
+                    this.velocityFeedforwardBar.Value = bldData.VelocityFeedfwd;
+                    this.velocitySetting1Editor.Value = bldData.VelocitySetting1 / 240.0;
+                    this.velocitySetting2Editor.Value = bldData.VelocitySetting2 / 240.0;
+                    this.velocitySetting3Editor.Value = bldData.VelocitySetting3 / 240.0;
+                    this.velocitySetting4Editor.Value = bldData.VelocitySetting4 / 240.0;
                     this.velocitySetting5Editor.Value = bldData.VelocitySetting5 / 240.0;
-                    this.homeSpeedEditor.Value = bldData.VelocitySetting6 / 240.0;
-                    this.creepSpeedEditor.Value = bldData.VelocitySetting7 / 240.0;
-                    this.jogSpeedEditor.Value = bldData.VelocitySetting8 / 240.0;
+                    this.velocitySetting6Editor.Value = bldData.VelocitySetting6 / 240.0;
+                    this.velocitySetting7Editor.Value = bldData.VelocitySetting7 / 240.0;
+                    this.velocitySetting8Editor.Value = bldData.VelocitySetting8 / 240.0;
                     this.analogVelocityOffsetBox.Value = bldData.AnalogVelocityOffset;
                     this.analogVelocityDeadbandBox.Value = bldData.AnalogVelocityDeadband;
                     byte[] groupBytes = new byte[]
                     {
                         bldData.Group
                     };
-                    ComboBoxHelper.ShowDefaultValue(this.commPortCombo, groupBytes[0].ToString());
+                    ComboBoxHelper.ShowDefaultValue(this.rs485GroupCombo, groupBytes[0].ToString());
                     int controlMode = bldData.ControlMode;
                     // A control mode outside 10 to 14 leaves the control mode and all input
                     // options as they were.
@@ -512,7 +512,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     int waveSpeed = bldData.WaveSpeed / 240;
                     int motorFlag = bldData.MotorFlag;
                     int currentSetFlag = bldData.CurrentSetFlag;
-                    this.holdValue.Value = bldData.PoleCount;
+                    this.poleCountBox.Value = bldData.PoleCount;
                     if (currentSetFlag == 0)
                     {
                         this.currentLoopList.SelectedValue = ((int)AppEnum.CurrentControlLoop.WithCurLoop).ToString();
@@ -541,7 +541,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
                     if (motorFlag == 1)
                     {
-                        this.rs232Radio.Checked = true;
+                        this.catalogueMotorRadio.Checked = true;
                         ComboBoxHelper.ShowDefaultText(this.motorNameCombo, bldData.MotorName.Trim());
                     }
                     else if (motorFlag == 0)
@@ -559,32 +559,32 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
                     this.motorMaxCurrentBox.Value = bldData.MotorMaxCurrent / 100.0;
                     this.motorRatedCurrentBox.Value = bldData.MotorRatedCurrent / 100.0;
-                    this.minVelocityEditor.Value = bldData.MotorMaxSpeed / 240.0;
-                    this.endSpeedEditor.Value = bldData.MotorRatedSpeed / 240.0;
-                    this.stepValue.Value = bldData.WindWiring;
+                    this.motorMaxSpeedEditor.Value = bldData.MotorMaxSpeed / 240.0;
+                    this.motorRatedSpeedEditor.Value = bldData.MotorRatedSpeed / 240.0;
+                    this.windWiringBox.Value = bldData.WindWiring;
                     this.hallSector1Box.Value = (double)bldData.HallSector1;
                     this.hallSector2Box.Value = (double)bldData.HallSector2;
                     this.hallSector3Box.Value = (double)bldData.HallSector3;
-                    this.hallSector3Step4.Value = (double)bldData.HallSector4;
-                    this.addressValue.Value = (double)bldData.HallSector5;
-                    this.delayValue.Value = (double)bldData.HallSector6;
+                    this.hallSector4Box.Value = (double)bldData.HallSector4;
+                    this.hallSector5Box.Value = (double)bldData.HallSector5;
+                    this.hallSector6Box.Value = (double)bldData.HallSector6;
                     this.hallAngleCw1Box.Value = (double)bldData.HallAngleCW1;
                     this.hallAngleCw2Box.Value = (double)bldData.HallAngleCW2;
                     this.hallAngleCw3Box.Value = (double)bldData.HallAngleCW3;
-                    this.dampingValue.Value = (double)bldData.HallAngleCW4;
+                    this.hallAngleCw4Box.Value = (double)bldData.HallAngleCW4;
                     this.hallAngleCw5Box.Value = (double)bldData.HallAngleCW5;
-                    this.gainValue.Value = (double)bldData.HallAngleCW6;
+                    this.hallAngleCw6Box.Value = (double)bldData.HallAngleCW6;
                     this.hallAngleCcw1Box.Value = (double)bldData.HallAngleCCW1;
-                    this.gearRatioValue.Value = (double)bldData.HallAngleCCW2;
+                    this.hallAngleCcw2Box.Value = (double)bldData.HallAngleCCW2;
                     this.hallAngleCcw3Box.Value = (double)bldData.HallAngleCCW3;
                     this.hallAngleCcw4Box.Value = (double)bldData.HallAngleCCW4;
-                    this.backlashValue.Value = (double)bldData.HallAngleCCW5;
-                    this.filterValue.Value = (double)bldData.HallAngleCCW6;
-                    this.loopDelayValue.Value = (double)bldData.MotorWeakenCurrent;
+                    this.hallAngleCcw5Box.Value = (double)bldData.HallAngleCCW5;
+                    this.hallAngleCcw6Box.Value = (double)bldData.HallAngleCCW6;
+                    this.fluxWeakeningCurrentBox.Value = (double)bldData.MotorWeakenCurrent;
                     this.fluxWeakeningGainBox.Value = (double)bldData.MotorWeakenGain;
-                    this.loopGainValue.Value = (double)bldData.MotorWeakenIntegGain;
+                    this.fluxWeakeningIntegralGainBox.Value = (double)bldData.MotorWeakenIntegGain;
                     this.maxCurrentBox.Value = bldData.MaxCurrent / 100.0;
-                    this.limitDoubleUpDown.Value = bldData.PeakCurrent / 100.0;
+                    this.peakCurrentBox.Value = bldData.PeakCurrent / 100.0;
                 }
             }
             catch (Exception ex)

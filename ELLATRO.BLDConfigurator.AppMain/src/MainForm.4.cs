@@ -42,7 +42,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 this.communicationSettings.RS485AddressChanged += new EventHandler(this.ApplyRs485Address);
                 MyComboxHelper.BindComboBox(this.deviceComboBox, AppSettings.DriveList, "DriveName_NM", "ModelNumber_NR", "SubModelNumber_NR", false, string.Empty);
                 this.communicationSettings.EnumRS485Address = typeof(RS485Address);
-                ComboBoxHelper.BindComboBox(this.commPortCombo, typeof(RS485Group));
+                ComboBoxHelper.BindComboBox(this.rs485GroupCombo, typeof(RS485Group));
                 ComboBoxHelper.BindComboBox(this.rs485AddressComboBox, typeof(RS485Address));
                 this.pollTimer.Stop();
                 this.communicationSettings.EthernetOptionVisible = false;
@@ -141,14 +141,14 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 this.driveVersionBox.Text = "";
             }
-            this.saveButton.Enabled = enable;
-            this.applyButton.Enabled = enable;
-            this.clearButton.Enabled = enable;
-            this.connectToolButton.Enabled = enable;
-            this.refreshButton.Enabled = enable;
-            this.connectButton.Enabled = enable;
-            this.helpToolButton.Enabled = enable;
-            this.connectToolButton2.Enabled = !enable;
+            this.servoOnButton.Enabled = enable;
+            this.servoOffButton.Enabled = enable;
+            this.stopButton.Enabled = enable;
+            this.resetToolButton.Enabled = enable;
+            this.readButton.Enabled = enable;
+            this.writeButton.Enabled = enable;
+            this.alarmHistoryToolButton.Enabled = enable;
+            this.reconnectToolButton.Enabled = !enable;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     this.RefreshDriveControls();
                     this.maxCurrentBox.Maximum = AppSettings.CurrentSelectedDriveInfo.MaxCurrent_NR;
                     // The limit box allows up to twice the drive's maximum current.
-                    this.limitDoubleUpDown.Maximum = AppSettings.CurrentSelectedDriveInfo.MaxCurrent_NR * 2.0;
+                    this.peakCurrentBox.Maximum = AppSettings.CurrentSelectedDriveInfo.MaxCurrent_NR * 2.0;
                     this.LoadMotorList();
                 }
             }
@@ -369,8 +369,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 this.StopScript();
                 return;
             }
-            this.refreshButton.Enabled = false;
-            this.connectButton.Enabled = false;
+            this.readButton.Enabled = false;
+            this.writeButton.Enabled = false;
             this.isSaving = true;
             this.sclScript.LoadScriptEnabled = false;
             this.sclScript.SaveScriptEnabled = false;
@@ -408,7 +408,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 if (MessageBox.Show(Language.GetMessage("ContentMessageFloat32"), "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    this.connectToolButton.Enabled = false;
+                    this.resetToolButton.Enabled = false;
                     this.PausePolling();
                     this.ExitAclMode();
                     this.communication.ExecuteSCLCommand("SQProg-n");
@@ -424,7 +424,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             finally
             {
                 this.ReadParameters(sender, e);
-                this.connectToolButton.Enabled = true;
+                this.resetToolButton.Enabled = true;
                 this.ResumePolling();
             }
         }
@@ -467,14 +467,14 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         private void ShowServoOnState()
         {
-            this.saveButton.Image = this.servoOnImages.Images[0];
-            this.applyButton.Image = this.largeIcons.Images[1];
+            this.servoOnButton.Image = this.servoOnImages.Images[0];
+            this.servoOffButton.Image = this.largeIcons.Images[1];
         }
 
         private void ShowServoOffState()
         {
-            this.saveButton.Image = this.servoOnImages.Images[1];
-            this.applyButton.Image = this.largeIcons.Images[0];
+            this.servoOnButton.Image = this.servoOnImages.Images[1];
+            this.servoOffButton.Image = this.largeIcons.Images[0];
         }
 
         private void OnStopCommandClick(object sender, EventArgs e)
@@ -530,8 +530,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 this.progressBar.ColorBarCenter = Color.RoyalBlue;
                 this.progressBar.Position = 0;
                 this.progressBar.Refresh();
-                this.connectButton.Enabled = false;
-                this.refreshButton.Enabled = false;
+                this.writeButton.Enabled = false;
+                this.readButton.Enabled = false;
                 this.PausePolling();
                 this.ConnectDrive(false);
                 int expectedLength = 0;
@@ -559,8 +559,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 if (reply.Count < expectedLength)
                 {
                     MessageBox.Show(string.Format(Language.GetMessage("ContentMessageFloat5"), reply.Count, expectedLength), Language.GetMessage("AppFormTitleFloat1"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    this.refreshButton.Enabled = true;
-                    this.connectButton.Enabled = true;
+                    this.readButton.Enabled = true;
+                    this.writeButton.Enabled = true;
                 }
                 else
                 {
@@ -579,8 +579,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     if ((checksum == 0) || ((reply[expectedLength - 2] != (checksum / 0x100)) || (reply[expectedLength - 1] != (checksum % 0x100))))
                     {
                         MessageBox.Show(Language.GetMessage("ContentMessageFloat6"), Language.GetMessage("AppFormTitleFloat1"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        this.refreshButton.Enabled = true;
-                        this.connectButton.Enabled = true;
+                        this.readButton.Enabled = true;
+                        this.writeButton.Enabled = true;
                     }
                     else
                     {
@@ -613,8 +613,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 this.progressBar.Refresh();
                 this.ExitAclMode();
                 this.communication.DiscardInBuffer();
-                this.connectButton.Enabled = true;
-                this.refreshButton.Enabled = true;
+                this.writeButton.Enabled = true;
+                this.readButton.Enabled = true;
                 this.ResumePolling();
             }
         }

@@ -43,8 +43,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 }
 
                 //disable save buttons
-                connectButton.Enabled = false;
-                refreshButton.Enabled = false;
+                writeButton.Enabled = false;
+                readButton.Enabled = false;
                 PausePolling();
 
                 // let see whether current connected drive name plate being changed
@@ -65,8 +65,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                             AppMsgConst.MSG_LOADDATA_CAN_NOT_LOAD_DATA_TO_OTHER_DRIVER_TITLE);
                         MessageBox.Show(msg, title,
                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        refreshButton.Enabled = true;
-                        connectButton.Enabled = true;
+                        readButton.Enabled = true;
+                        writeButton.Enabled = true;
                         progressBar.Position = 0;
                         return;
                     }
@@ -112,8 +112,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
             }
             finally
             {
-                connectButton.Enabled = true;
-                refreshButton.Enabled = true;
+                writeButton.Enabled = true;
+                readButton.Enabled = true;
                 progressBar.Position = progressBar.PositionMin;
                 progressBar.Refresh();
                 ExitAclMode();
@@ -478,7 +478,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         private void OnPoleCountChanged(object sender, System.EventArgs e)
         {
-            int poleCount = (int)holdValue.Value;
+            int poleCount = (int)poleCountBox.Value;
             configModified = true;
             // The pole count picks which pulse-per-revolution enum both tach outputs offer. Values
             // outside 1..7 leave the current options unchanged.
@@ -557,7 +557,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 secondOutputSettings.TachOutOption = firstOutputSettings.TachOutOption;
             }
-            UpdateTachPulseCount((int)holdValue.Value);
+            UpdateTachPulseCount((int)poleCountBox.Value);
         }
 
         private void UpdateTachPulseCount(int poleCount)
@@ -598,7 +598,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 firstOutputSettings.TachOutOption = secondOutputSettings.TachOutOption;
             }
-            UpdateTachPulseCount((int)holdValue.Value);
+            UpdateTachPulseCount((int)poleCountBox.Value);
         }
 
         private void RunTestSequence(object sender, EventArgs e)
@@ -632,8 +632,8 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     autoTuneButton.Enabled = false;
                     mainTabs.Enabled = false;
 
-                    connectButton.Enabled = false;
-                    refreshButton.Enabled = false;
+                    writeButton.Enabled = false;
+                    readButton.Enabled = false;
                     ShowServoOffState();
                     for (int i = 0; i < 210; i++)
                     {
@@ -683,9 +683,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             list.Add(Convert.ToInt32(this.hallAngleCw1Box.Value));
             list.Add(Convert.ToInt32(this.hallAngleCw2Box.Value));
             list.Add(Convert.ToInt32(this.hallAngleCw3Box.Value));
-            list.Add(Convert.ToInt32(this.dampingValue.Value));
+            list.Add(Convert.ToInt32(this.hallAngleCw4Box.Value));
             list.Add(Convert.ToInt32(this.hallAngleCw5Box.Value));
-            list.Add(Convert.ToInt32(this.gainValue.Value));
+            list.Add(Convert.ToInt32(this.hallAngleCw6Box.Value));
             if (!IsSpacingValid(list, 85.5, 256.5))
             {
                 string msg = Language.GetMessage(AppMsgConst.MSG_ER);
@@ -696,11 +696,11 @@ namespace ELLATRO.BLDConfigurator.AppMain
             }
             list.Clear();
             list.Add(Convert.ToInt32(this.hallAngleCcw1Box.Value));
-            list.Add(Convert.ToInt32(this.gearRatioValue.Value));
+            list.Add(Convert.ToInt32(this.hallAngleCcw2Box.Value));
             list.Add(Convert.ToInt32(this.hallAngleCcw3Box.Value));
             list.Add(Convert.ToInt32(this.hallAngleCcw4Box.Value));
-            list.Add(Convert.ToInt32(this.backlashValue.Value));
-            list.Add(Convert.ToInt32(this.filterValue.Value));
+            list.Add(Convert.ToInt32(this.hallAngleCcw5Box.Value));
+            list.Add(Convert.ToInt32(this.hallAngleCcw6Box.Value));
 
             if (!IsSpacingValid(list, 85.5, 256.5))
             {
@@ -714,9 +714,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             list.Add(Convert.ToInt32(this.hallSector1Box.Value));
             list.Add(Convert.ToInt32(this.hallSector2Box.Value));
             list.Add(Convert.ToInt32(this.hallSector3Box.Value));
-            list.Add(Convert.ToInt32(this.hallSector3Step4.Value));
-            list.Add(Convert.ToInt32(this.addressValue.Value));
-            list.Add(Convert.ToInt32(this.delayValue.Value));
+            list.Add(Convert.ToInt32(this.hallSector4Box.Value));
+            list.Add(Convert.ToInt32(this.hallSector5Box.Value));
+            list.Add(Convert.ToInt32(this.hallSector6Box.Value));
             // The six sector values are checked against the fixed pattern in
             // AppConst.HallSelectorConst rather than by spacing.
             if (!MatchesHallPattern(list, AppConst.HallSelectorConst))

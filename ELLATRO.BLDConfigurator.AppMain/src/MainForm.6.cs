@@ -187,9 +187,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 configModified = true;
                 // The minimum speed is kept at or below the end speed.
-                if (minVelocityEditor.Value > endSpeedEditor.Value)
+                if (motorMaxSpeedEditor.Value > motorRatedSpeedEditor.Value)
                 {
-                    minVelocityEditor.Value = endSpeedEditor.Value;
+                    motorMaxSpeedEditor.Value = motorRatedSpeedEditor.Value;
                 }
             }
         }
@@ -739,9 +739,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 maxCurrentBox.Value = motorRatedCurrentBox.Value;
             }
 
-            if (limitDoubleUpDown.Value < maxCurrentBox.Value)
+            if (peakCurrentBox.Value < maxCurrentBox.Value)
             {
-                limitDoubleUpDown.Value = maxCurrentBox.Value;
+                peakCurrentBox.Value = maxCurrentBox.Value;
             }
         }
 
@@ -751,9 +751,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private void OnRatedCurrentTwiceChanged(object sender, EventArgs e)
         {
             configModified = true;
-            if (limitDoubleUpDown.Value < maxCurrentBox.Value)
+            if (peakCurrentBox.Value < maxCurrentBox.Value)
             {
-                limitDoubleUpDown.Value = maxCurrentBox.Value;
+                peakCurrentBox.Value = maxCurrentBox.Value;
             }
         }
         #endregion
@@ -796,16 +796,16 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private void OnMotorSourceChanged(object sender, System.EventArgs e)
         {
             configModified = true;
-            motorNameCombo.Enabled = this.rs232Radio.Checked;
-            portGroup.Enabled = !this.rs232Radio.Checked;
-            motorNameBox.Enabled = !this.rs232Radio.Checked;
+            motorNameCombo.Enabled = this.catalogueMotorRadio.Checked;
+            portGroup.Enabled = !this.catalogueMotorRadio.Checked;
+            motorNameBox.Enabled = !this.catalogueMotorRadio.Checked;
             // An empty custom name gets a default text, so the field is never left blank.
             if (this.customNameRadio.Checked && motorNameBox.Text.Length == 0)
             {
                 motorNameBox.Text = "2.71";
             }
 
-            if (this.rs232Radio.Checked)
+            if (this.catalogueMotorRadio.Checked)
             {
                 // Switching back to the list source loads the selected motor's values at once.
                 OnMotorSelected(null, null);
@@ -826,7 +826,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             if (item != null)
             {
                 MotorData motordata = bllMotorData.GetMotorInfo(string.Empty, item.Text, ref errorMessage);
-                if (rs232Radio.Checked)
+                if (catalogueMotorRadio.Checked)
                 {
                     ApplyMotorData(motordata);
                 }
@@ -841,20 +841,20 @@ namespace ELLATRO.BLDConfigurator.AppMain
         {
             if (motordata != null)
             {
-                this.holdValue.Value = motordata.PoleCounts_NR;
+                this.poleCountBox.Value = motordata.PoleCounts_NR;
                 this.motorRatedCurrentBox.Value = motordata.RatedCurrent_NR;
                 this.motorMaxCurrentBox.Value = motordata.MaxCurrent_NR;
-                this.minVelocityEditor.Value = motordata.SpeedAtMaxCurrent_NR;
-                this.endSpeedEditor.Value = motordata.SpeedAtRatedCurrent_NR;
-                this.loopDelayValue.Value = motordata.WeakenCurrent_NR;
+                this.motorMaxSpeedEditor.Value = motordata.SpeedAtMaxCurrent_NR;
+                this.motorRatedSpeedEditor.Value = motordata.SpeedAtRatedCurrent_NR;
+                this.fluxWeakeningCurrentBox.Value = motordata.WeakenCurrent_NR;
                 this.fluxWeakeningGainBox.Value = motordata.WeakenGain_NR;
-                this.loopGainValue.Value = motordata.WeakenIntegGain_NR;
+                this.fluxWeakeningIntegralGainBox.Value = motordata.WeakenIntegGain_NR;
                 // The maximums are set before the values, so a value above the old maximum is not
                 // rejected. The limit is twice the rated current, for example 2.5 gives 5.
                 this.maxCurrentBox.Maximum = motordata.RatedCurrent_NR;
-                this.limitDoubleUpDown.Maximum = motordata.RatedCurrent_NR * 2;
+                this.peakCurrentBox.Maximum = motordata.RatedCurrent_NR * 2;
                 this.maxCurrentBox.Value = motordata.RatedCurrent_NR;
-                this.limitDoubleUpDown.Value = motordata.RatedCurrent_NR * 2;
+                this.peakCurrentBox.Value = motordata.RatedCurrent_NR * 2;
             }
         }
 
@@ -961,7 +961,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 if (this.communicationSettings.CommunicationType == default(ELLATRO.WinControl.CommunicationSettingsEx.EnumCommunicationTypeEx))
                 {
                     commLabel.Visible = false;
-                    commPortCombo.Visible = false;
+                    rs485GroupCombo.Visible = false;
                     communication.RS485Address = "";
                     ResponseText = "";
 
@@ -972,7 +972,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     == WinControl.CommunicationSettingsEx.EnumCommunicationTypeEx.RS485)
                 {
                     commLabel.Visible = true;
-                    commPortCombo.Visible = true;
+                    rs485GroupCombo.Visible = true;
                     // RS-485 commands are prefixed with the description text of add0 until another
                     // address is chosen.
                     ResponseText = ELLATRO.ControlHelper.EnumDescription.GetFieldText(AppEnum.RS485Address.add0);

@@ -93,13 +93,13 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 		private void OnMaxVelocityChanged(object sender, EventArgs e) {
             if (AutoReconnect) {
 				configModified = true;
-				if (endSpeedEditor.Value < minVelocityEditor.Value)
-					endSpeedEditor.Value = minVelocityEditor.Value;
+				if (motorRatedSpeedEditor.Value < motorMaxSpeedEditor.Value)
+					motorRatedSpeedEditor.Value = motorMaxSpeedEditor.Value;
 			}
 		}
         /// <summary>
         /// Rated current is clamped to the max current. It then caps maxCurrentBox at the rated
-        /// value and limitDoubleUpDown at twice it, e.g. rated 3.5 gives caps of 3.5 and 7.0.
+        /// value and peakCurrentBox at twice it, e.g. rated 3.5 gives caps of 3.5 and 7.0.
         /// </summary>
         private void OnCurrentLimitChanged(object sender, EventArgs e) {
             if (AutoReconnect) {
@@ -107,7 +107,7 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 				if (motorRatedCurrentBox.Value > motorMaxCurrentBox.Value)
 					motorRatedCurrentBox.Value = motorMaxCurrentBox.Value;
                 maxCurrentBox.Maximum = motorRatedCurrentBox.Value;
-                limitDoubleUpDown.Maximum = motorRatedCurrentBox.Value * 2;
+                peakCurrentBox.Maximum = motorRatedCurrentBox.Value * 2;
 			}
 		}
         private void OnPrimaryLimitChanged(object sender, EventArgs e) {
@@ -131,11 +131,11 @@ namespace ELLATRO.BLDConfigurator.AppMain {
                 ExitAclMode();
             }
 			int value = 0;
-            if (enableRadio.Checked) {
+            if (normalDirectionRadio.Checked) {
                 value = 1;
             }
 
-			// The value is 1 when enableRadio is checked and 0 otherwise.
+			// The value is 1 when normalDirectionRadio is checked and 0 otherwise.
 			string cmd = string.Format("SCL_AUTO_EN={0}", value);
 
 			communication.ExecuteSCLCommand(cmd);
@@ -150,7 +150,7 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 			
 		}
 		private void OnHexCheckChanged(object sender, EventArgs e) {
-			canOpenNodeIdBox.Hexadecimal = enableCheck.Checked;
+			canOpenNodeIdBox.Hexadecimal = hexCheck.Checked;
 		}
 		/// <summary>
 		/// 清理所有正在使用的资源。

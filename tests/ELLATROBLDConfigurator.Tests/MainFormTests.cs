@@ -186,7 +186,7 @@ namespace ELLATROBLDConfigurator.Tests
                     Assert.Equal(CommunicationSettingsEx.EnumCommunicationTypeEx.RS485, this.C<CommunicationSettingsEx>("communicationSettings").CommunicationType);
                     Assert.Equal("0", this.Get("ResponseText"));
                     Assert.Equal(10, this.C<MyNumericUpDown>("maxCurrentBox").Maximum);
-                    Assert.Equal(20, this.C<MyNumericUpDown>("limitDoubleUpDown").Maximum);
+                    Assert.Equal(20, this.C<MyNumericUpDown>("peakCurrentBox").Maximum);
                 });
                 this.SelectDrive("BLD10-CAN");
                 Ui.Run(() =>
@@ -203,7 +203,7 @@ namespace ELLATROBLDConfigurator.Tests
                     Assert.False(this.C<GroupBox>("pulseGroup").Visible);
                     Assert.False(this.C<ComboBox>("rs485AddressComboBox").Enabled);
                     Assert.Equal(5, this.C<MyNumericUpDown>("maxCurrentBox").Maximum);
-                    Assert.Equal(10, this.C<MyNumericUpDown>("limitDoubleUpDown").Maximum);
+                    Assert.Equal(10, this.C<MyNumericUpDown>("peakCurrentBox").Maximum);
                 });
             }
             finally
@@ -223,20 +223,20 @@ namespace ELLATROBLDConfigurator.Tests
             Ui.Run(() =>
             {
                 ComboBox motors = this.C<ComboBox>("motorNameCombo");
-                this.C<RadioButton>("rs232Radio").Checked = true;
+                this.C<RadioButton>("catalogueMotorRadio").Checked = true;
                 motors.SelectedIndex = -1;
                 ComboBoxHelper.ShowDefaultText(motors, "BLM090-200");
                 Assert.Equal(new double[] { 4, 8, 16, 40, 50, 4, 25, 12, 8, 8, 16 }, new[]
                 {
-                    "holdValue", "motorRatedCurrentBox", "motorMaxCurrentBox", "minVelocityEditor", "endSpeedEditor", "loopDelayValue",
-                    "fluxWeakeningGainBox", "loopGainValue", "maxCurrentBox", "maxCurrentBox.Maximum", "limitDoubleUpDown",
+                    "poleCountBox", "motorRatedCurrentBox", "motorMaxCurrentBox", "motorMaxSpeedEditor", "motorRatedSpeedEditor", "fluxWeakeningCurrentBox",
+                    "fluxWeakeningGainBox", "fluxWeakeningIntegralGainBox", "maxCurrentBox", "maxCurrentBox.Maximum", "peakCurrentBox",
                 }.Select(this.Value));
                 Assert.False(this.C<GroupBox>("portGroup").Enabled);
 
                 this.C<RadioButton>("customNameRadio").Checked = true;
                 Assert.True(this.C<GroupBox>("portGroup").Enabled && this.C<TextBox>("motorNameBox").Enabled);
                 Assert.False(motors.Enabled);
-                this.C<RadioButton>("rs232Radio").Checked = true;
+                this.C<RadioButton>("catalogueMotorRadio").Checked = true;
             });
         }
 
@@ -268,11 +268,11 @@ namespace ELLATROBLDConfigurator.Tests
             Ui.Run(() =>
             {
                 OutputSettings first = this.C<OutputSettings>("firstOutputSettings"), second = this.C<OutputSettings>("secondOutputSettings");
-                this.C<MyNumericUpDown>("holdValue").Value = 0;
+                this.C<MyNumericUpDown>("poleCountBox").Value = 0;
                 Type[] pulses = { typeof(TarchOutPulseForPoleCounts1), typeof(TarchOutPulseForPoleCounts2), typeof(TarchOutPulseForPoleCounts3), typeof(TarchOutPulseForPoleCounts4), typeof(TarchOutPulseForPoleCounts5), typeof(TarchOutPulseForPoleCounts6), typeof(TarchOutPulseForPoleCounts7) };
                 for (int poles = 1; poles <= 7; poles++)
                 {
-                    this.C<MyNumericUpDown>("holdValue").Value = poles;
+                    this.C<MyNumericUpDown>("poleCountBox").Value = poles;
                     Array choices = Enum.GetValues(pulses[poles - 1]);
                     Assert.Equal(choices.Cast<object>(), ((ComboBox)Ui.Get(second, "tachOutBox")).Items.Cast<ComboBoxItem>().Select(item => item.Value));
                     first.TachOutOption = choices.GetValue(choices.Length - 1);
@@ -302,7 +302,7 @@ namespace ELLATROBLDConfigurator.Tests
             Ui.Run(() =>
             {
                 MyNumericUpDown rated = this.C<MyNumericUpDown>("motorRatedCurrentBox"), peak = this.C<MyNumericUpDown>("motorMaxCurrentBox");
-                MyNumericUpDown current = this.C<MyNumericUpDown>("maxCurrentBox"), limit = this.C<MyNumericUpDown>("limitDoubleUpDown");
+                MyNumericUpDown current = this.C<MyNumericUpDown>("maxCurrentBox"), limit = this.C<MyNumericUpDown>("peakCurrentBox");
                 rated.Value = 0;
                 peak.Value = 8;
                 rated.Value = 12;
@@ -316,7 +316,7 @@ namespace ELLATROBLDConfigurator.Tests
                 limit.Value = 1;
                 Assert.Equal(3, limit.Value);
 
-                VelocityEditor atRated = this.C<VelocityEditor>("endSpeedEditor"), atPeak = this.C<VelocityEditor>("minVelocityEditor");
+                VelocityEditor atRated = this.C<VelocityEditor>("motorRatedSpeedEditor"), atPeak = this.C<VelocityEditor>("motorMaxSpeedEditor");
                 atPeak.Value = 0;
                 atRated.Value = 30;
                 atPeak.Value = 40;
@@ -375,7 +375,7 @@ namespace ELLATROBLDConfigurator.Tests
                 Assert.True(this.C<RadioButton>("customNameRadio").Checked);
                 Assert.Equal("TESTMOTOR", this.C<TextBox>("motorNameBox").Text.Trim());
                 Assert.Equal(((int)ControlMode.SCLIOMode).ToString(), this.C<RadioButtonList>("controlModeList").SelectedValue);
-                Assert.Equal(new double[] { 20, 4, 100 }, new[] { "jogVelocityEditor", "holdValue", "hallAngleCw1Box" }.Select(this.Value));
+                Assert.Equal(new double[] { 20, 4, 100 }, new[] { "jogVelocityEditor", "poleCountBox", "hallAngleCw1Box" }.Select(this.Value));
             });
             string title = Language.GetMessage("AppFormTitleFloat1");
             try
@@ -437,12 +437,12 @@ namespace ELLATROBLDConfigurator.Tests
                     ComboBoxHelper.ShowDefaultText(this.C<ComboBox>("rs485AddressComboBox"), "1");
                     this.Set("isDataReady", true);
                 });
-                List<string> seen = Ui.Answer(DialogResult.OK, () => this.Call("WriteConfig", this.C<Button>("connectButton"), EventArgs.Empty));
+                List<string> seen = Ui.Answer(DialogResult.OK, () => this.Call("WriteConfig", this.C<Button>("writeButton"), EventArgs.Empty));
                 Assert.Equal(new[] { Language.GetMessage(AppMsgConst.MSG_SAVEDATA_CAN_NOT_LOAD_DATA_TO_OTHER_DRIVER) }, seen);
 
                 // Beyond the drive recognition: the connected drive is the chosen one.
                 AppSettings.CurrentConnectedDriveInfo = AppSettings.CurrentSelectedDriveInfo;
-                Assert.Empty(Ui.Answer(DialogResult.OK, () => this.Call("WriteConfig", this.C<Button>("connectButton"), EventArgs.Empty)));
+                Assert.Empty(Ui.Answer(DialogResult.OK, () => this.Call("WriteConfig", this.C<Button>("writeButton"), EventArgs.Empty)));
                 List<byte> written = null;
                 Ui.Run(() =>
                 {
@@ -564,14 +564,14 @@ namespace ELLATROBLDConfigurator.Tests
                 Assert.False(this.Spacing());
                 Assert.True((bool)this.Call("MatchesHallPattern", new List<int> { 1, 3, 2, 6, 4, 5 }, AppConst.HallSelectorConst));
                 Assert.False((bool)this.Call("MatchesHallPattern", new List<int> { 1, 2, 3, 4, 5, 6 }, AppConst.HallSelectorConst));
-                this.Hall("hallAngleCw1Box", "hallAngleCw2Box", "hallAngleCw3Box", "dampingValue", "hallAngleCw5Box", "gainValue", 0, 171, 341, 512, 683, 853);
-                this.Hall("hallAngleCcw1Box", "gearRatioValue", "hallAngleCcw3Box", "hallAngleCcw4Box", "backlashValue", "filterValue", 0, 171, 341, 512, 683, 853);
-                this.Hall("hallSector1Box", "hallSector2Box", "hallSector3Box", "hallSector3Step4", "addressValue", "delayValue", 1, 2, 3, 4, 5, 6);
+                this.Hall("hallAngleCw1Box", "hallAngleCw2Box", "hallAngleCw3Box", "hallAngleCw4Box", "hallAngleCw5Box", "hallAngleCw6Box", 0, 171, 341, 512, 683, 853);
+                this.Hall("hallAngleCcw1Box", "hallAngleCcw2Box", "hallAngleCcw3Box", "hallAngleCcw4Box", "hallAngleCcw5Box", "hallAngleCcw6Box", 0, 171, 341, 512, 683, 853);
+                this.Hall("hallSector1Box", "hallSector2Box", "hallSector3Box", "hallSector4Box", "hallSector5Box", "hallSector6Box", 1, 2, 3, 4, 5, 6);
             });
             Assert.Equal(new[] { Language.GetMessage(AppMsgConst.MSG_ER_TRANS) }, Ui.Answer(DialogResult.OK, () => this.Call("ValidateHallSensors")));
-            Ui.Run(() => this.Hall("hallSector1Box", "hallSector2Box", "hallSector3Box", "hallSector3Step4", "addressValue", "delayValue", 1, 3, 2, 6, 4, 5));
+            Ui.Run(() => this.Hall("hallSector1Box", "hallSector2Box", "hallSector3Box", "hallSector4Box", "hallSector5Box", "hallSector6Box", 1, 3, 2, 6, 4, 5));
             Assert.Empty(Ui.Answer(DialogResult.OK, () => this.Call("ValidateHallSensors")));
-            Ui.Run(() => this.C<MyNumericUpDown>("gainValue").Value = 600);
+            Ui.Run(() => this.C<MyNumericUpDown>("hallAngleCw6Box").Value = 600);
             Assert.Equal(new[] { Language.GetMessage(AppMsgConst.MSG_ER) }, Ui.Answer(DialogResult.OK, () => this.Call("ValidateHallSensors")));
         }
 
@@ -688,7 +688,7 @@ namespace ELLATROBLDConfigurator.Tests
                 Ui.Run(() =>
                 {
                     this.Call("SelectSecondLanguage", null, EventArgs.Empty);
-                    Assert.Equal("读取", this.C<Button>("refreshButton").Text);
+                    Assert.Equal("读取", this.C<Button>("readButton").Text);
                     Assert.Equal("zh-CN", AppSettings.CurrentLanguage);
                 });
             }
@@ -696,7 +696,7 @@ namespace ELLATROBLDConfigurator.Tests
             {
                 Ui.Run(() => this.Call("SelectFirstLanguage", null, EventArgs.Empty));
             }
-            Ui.Run(() => Assert.Equal("Read", this.C<Button>("refreshButton").Text));
+            Ui.Run(() => Assert.Equal("Read", this.C<Button>("readButton").Text));
         }
 
         [Fact]
@@ -720,11 +720,11 @@ namespace ELLATROBLDConfigurator.Tests
                 off.Images.AddRange(new[] { Solid(Color.Lime), Solid(Color.Yellow) });
                 try
                 {
-                    this.Call("OnServoOnClick", this.C<Button>("saveButton"), EventArgs.Empty);
+                    this.Call("OnServoOnClick", this.C<Button>("servoOnButton"), EventArgs.Empty);
                     Assert.Equal(new[] { Color.Red.ToArgb(), Color.Yellow.ToArgb() }, this.ButtonColors());
-                    this.Call("OnServoOffClick", this.C<Button>("applyButton"), EventArgs.Empty);
+                    this.Call("OnServoOffClick", this.C<Button>("servoOffButton"), EventArgs.Empty);
                     Assert.Equal(new[] { Color.Blue.ToArgb(), Color.Lime.ToArgb() }, this.ButtonColors());
-                    this.Call("OnStopCommandClick", this.C<Button>("clearButton"), EventArgs.Empty);
+                    this.Call("OnStopCommandClick", this.C<Button>("stopButton"), EventArgs.Empty);
                     Assert.Equal(DriveStandIn.Status.ToString("X4"), CommunicationHelper.ExecuteSCLCommandWithResponse(this.Link, "ASR"));
                 }
                 finally
@@ -755,14 +755,14 @@ namespace ELLATROBLDConfigurator.Tests
         [Fact]
         public void AutoEnableSetsTheDrivesRegister()
         {
-            foreach (string radio in new[] { "reverseDirectionRadio", "enableRadio" })
+            foreach (string radio in new[] { "reverseDirectionRadio", "normalDirectionRadio" })
             {
                 Ui.Run(() => this.C<RadioButton>(radio).PerformClick());
                 Thread.Sleep(300);
                 Ui.Run(() =>
                 {
                     this.Link.DiscardInBuffer();
-                    Assert.Equal(radio == "enableRadio" ? "0001" : "0000", CommunicationHelper.ExecuteSCLCommandWithResponse(this.Link, "SCL_AUTO_EN"));
+                    Assert.Equal(radio == "normalDirectionRadio" ? "0001" : "0000", CommunicationHelper.ExecuteSCLCommandWithResponse(this.Link, "SCL_AUTO_EN"));
                 });
             }
         }
@@ -772,7 +772,7 @@ namespace ELLATROBLDConfigurator.Tests
         {
             Ui.Run(() =>
             {
-                ToolStripItem button = this.C<ToolStrip>("toolBar").Items["settingsToolButton"];
+                ToolStripItem button = this.C<ToolStrip>("toolBar").Items["scriptToolButton"];
                 button.PerformClick();
                 button.PerformClick();
                 ScriptForm[] windows = Application.OpenForms.OfType<ScriptForm>().ToArray();
@@ -794,7 +794,7 @@ namespace ELLATROBLDConfigurator.Tests
                 Ui.Run(() =>
                 {
                     Assert.Equal("0", this.Get("ResponseText"));
-                    Assert.True(this.C<ComboBox>("commPortCombo").Visible);
+                    Assert.True(this.C<ComboBox>("rs485GroupCombo").Visible);
                     Assert.Equal(DriveStandIn.Baud, this.Link.BaudRate);
                     Assert.Equal(DriveStandIn.Status.ToString("X4"), CommunicationHelper.ExecuteSCLCommandWithResponse(this.Link, "0ASR"));
                 });
@@ -824,7 +824,7 @@ namespace ELLATROBLDConfigurator.Tests
             }
             Ui.Run(() => Assert.Equal(string.Empty, this.Get("ResponseText")));
 
-            Assert.Empty(Ui.Answer(DialogResult.OK, () => this.C<ToolStrip>("toolBar").Items["connectToolButton2"].PerformClick()));
+            Assert.Empty(Ui.Answer(DialogResult.OK, () => this.C<ToolStrip>("toolBar").Items["reconnectToolButton"].PerformClick()));
             Ui.Run(() =>
             {
                 Assert.True(this.Link.IsOpen);
@@ -869,7 +869,7 @@ namespace ELLATROBLDConfigurator.Tests
                         Assert.Contains(Enumerable.Range(0, 500 * 12), i => page.GetPixel(i % 500, top + i / 500).GetBrightness() < 0.5);
                     }
                 }
-                this.C<RadioButton>("rs232Radio").Checked = true;
+                this.C<RadioButton>("catalogueMotorRadio").Checked = true;
             });
             Assert.Empty(seen);
         }
@@ -945,7 +945,7 @@ namespace ELLATROBLDConfigurator.Tests
 
         private int[] ButtonColors()
         {
-            return new[] { "saveButton", "applyButton" }.Select(name => ((Bitmap)this.C<Button>(name).Image).GetPixel(8, 8).ToArgb()).ToArray();
+            return new[] { "servoOnButton", "servoOffButton" }.Select(name => ((Bitmap)this.C<Button>(name).Image).GetPixel(8, 8).ToArgb()).ToArray();
         }
 
         private Light[] Lights(string name)
@@ -1020,7 +1020,7 @@ namespace ELLATROBLDConfigurator.Tests
 
         private void Read()
         {
-            this.Call("ReadParameters", this.C<Button>("refreshButton"), EventArgs.Empty);
+            this.Call("ReadParameters", this.C<Button>("readButton"), EventArgs.Empty);
         }
 
         /// <summary>
