@@ -217,7 +217,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
 
             #region---2012年5月20日 修改---
-            data.TarchOutCount = ReadRetryCount;
+            data.TarchOutCount = tachPulseCount;
             #endregion
 
             //39

@@ -16,17 +16,17 @@ namespace ELLATRO.BLDConfigurator.AppMain
 {
     public partial class MainForm : Form
     {
-        private int ReadRetryCount = 18;
+        private int tachPulseCount = 18;
 
-        private bool AutoReconnect = true;
+        private bool rangeChecksEnabled = true;
 
         private ICommunication communication = CommunicationFactory.GetInstance().CreateCommunication(CommunicationFactory.CommunicationType.SerialPort);
 
-        private string ResponseText = string.Empty;
+        private string addressPrefix = string.Empty;
 
         private List<byte> ReceiveBytes = new List<byte>();
 
-        private string DefaultStatusText = StringTable.Instance.GetText(2208);
+        private string saveFileName = StringTable.Instance.GetText(2208);
 
         private string PendingCommand = string.Empty;
 
@@ -223,7 +223,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                             this.input5Settings.Enabled = false;
                         }
                     }
-                    else if (this.isReading || string.IsNullOrEmpty(AppSettings.FileDriveVersion))
+                    else if (this.isFileLaterThanH || string.IsNullOrEmpty(AppSettings.FileDriveVersion))
                     {
                         this.input5Settings.EnumInputOption = typeof(AppEnum.InputoptionX5_ThanHFirmware);
                         if (bldData.InputOption5 == (int)AppEnum.InputoptionX5.StopMoving)

@@ -127,7 +127,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             }
             this.driveVersionBox.Clear();
             this.SetControlsEnabled(false);
-            this.isBusy = false;
+            this.baudRateFound = false;
             // 0x2580 is 9600 baud.
             this.communication.BaudRate = 0x2580;
         }
@@ -340,9 +340,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// </summary>
         private void StopScript()
         {
-            if ((this.pollThread != null) && this.pollThread.IsAlive)
+            if ((this.scriptThread != null) && this.scriptThread.IsAlive)
             {
-                this.pollThread.Abort();
+                this.scriptThread.Abort();
             }
             this.sclScript.LoadScriptEnabled = true;
             this.sclScript.SaveScriptEnabled = true;
@@ -350,7 +350,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             this.sclScript.ClearScriptEnabled = true;
             this.sclScript.IsRunning = false;
             Language.SetLanguage(this.sclScript);
-            this.isSaving = false;
+            this.isScriptRunning = false;
             this.SetControlsEnabled(true);
         }
 
@@ -364,22 +364,22 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 return;
             }
-            if (this.isSaving)
+            if (this.isScriptRunning)
             {
                 this.StopScript();
                 return;
             }
             this.readButton.Enabled = false;
             this.writeButton.Enabled = false;
-            this.isSaving = true;
+            this.isScriptRunning = true;
             this.sclScript.LoadScriptEnabled = false;
             this.sclScript.SaveScriptEnabled = false;
             this.sclScript.ScriptEnabled = false;
             this.sclScript.ClearScriptEnabled = false;
             this.sclScript.IsRunning = true;
             Language.SetLanguage(this.sclScript);
-            this.pollThread = new Thread(new ThreadStart(this.RunScript));
-            this.pollThread.Start();
+            this.scriptThread = new Thread(new ThreadStart(this.RunScript));
+            this.scriptThread.Start();
         }
 
         private void ShowAboutDialog(object sender, EventArgs e)
@@ -525,7 +525,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         {
             try
             {
-                this.AutoReconnect = false;
+                this.rangeChecksEnabled = false;
                 this.isDataReady = true;
                 this.progressBar.ColorBarCenter = Color.RoyalBlue;
                 this.progressBar.Position = 0;
@@ -608,7 +608,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             }
             finally
             {
-                this.AutoReconnect = true;
+                this.rangeChecksEnabled = true;
                 this.progressBar.Position = 0;
                 this.progressBar.Refresh();
                 this.ExitAclMode();

@@ -27,7 +27,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private void WriteConfig(object sender, EventArgs e)
         {
             bool bSendSuccess = false;
-            isBusy2 = true;
+            isWritingConfig = true;
             try
             {
                 // When isClosing is set, a save goes ahead even if isDataReady is false. isClosing
@@ -137,7 +137,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 // for about half a second.
                 ELLATRO.Utility.TimeHelper.Delay(500, false);
                 ResumePolling();
-                isBusy2 = false;
+                isWritingConfig = false;
             }
         }
 
@@ -260,7 +260,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         doc.XmlResolver = null;
                         doc.Load(od.FileName);
                         object configData = LoadConfigDataInfoFromXmlDocument(doc);//加载XML文件
-                        AutoReconnect = false;
+                        rangeChecksEnabled = false;
                         if (configData != null)
                         {
                             if (isNewFirmwareFormat
@@ -273,14 +273,14 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         }
                         else
                         {
-                            // When loading fails, AutoReconnect stays false and isClosing stays
+                            // When loading fails, rangeChecksEnabled stays false and isClosing stays
                             // true until the next WriteConfig.
                             return;
                         }
                         // A loaded file is marked modified because it has not yet been written to
                         // the drive.
                         configModified = true;
-                        AutoReconnect = true;
+                        rangeChecksEnabled = true;
 
                     }
                 }
@@ -323,7 +323,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 // and the empty-version branches below then treat the file as new format.
                 isNewFirmwareFormat = firmwareVersion.ToUpper().CompareTo(
                     AppConst.DEFAULT_VERSION) > 0;
-                isReading = firmwareVersion.ToUpper().CompareTo(
+                isFileLaterThanH = firmwareVersion.ToUpper().CompareTo(
                    AppConst.PE_DEFAULT_VERSION) > 0;
                 configFileNode = root.SelectSingleNode("ProductInformation/ModelIndex");
                 if (configFileNode != null
@@ -345,7 +345,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     configDataInfo = new BldDataOld();
                     infos = typeof(BldDataOld).GetProperties();
                 }
-                if (isReading || string.IsNullOrEmpty(firmwareVersion))
+                if (isFileLaterThanH || string.IsNullOrEmpty(firmwareVersion))
                     input5Settings.EnumInputOption = typeof(InputoptionX5_ThanHFirmware);
                 else
                 {
@@ -567,26 +567,26 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 case 1:
                     // The selected option is cast through the enum that matches the pole count.
                     // This has to agree with the enum type chosen in OnPoleCountChanged.
-                    ReadRetryCount = (int)(TarchOutPulseForPoleCounts1)firstOutputSettings.TachOutOption;
+                    tachPulseCount = (int)(TarchOutPulseForPoleCounts1)firstOutputSettings.TachOutOption;
                     break;
                 case 2:
-                    ReadRetryCount = (int)(TarchOutPulseForPoleCounts2)firstOutputSettings.TachOutOption;
+                    tachPulseCount = (int)(TarchOutPulseForPoleCounts2)firstOutputSettings.TachOutOption;
                     break;
                 case 3:
-                    ReadRetryCount = (int)(TarchOutPulseForPoleCounts3)firstOutputSettings.TachOutOption;
+                    tachPulseCount = (int)(TarchOutPulseForPoleCounts3)firstOutputSettings.TachOutOption;
                     break;
 
                 case 4:
-                    ReadRetryCount = (int)(TarchOutPulseForPoleCounts4)firstOutputSettings.TachOutOption;
+                    tachPulseCount = (int)(TarchOutPulseForPoleCounts4)firstOutputSettings.TachOutOption;
                     break;
                 case 5:
-                    ReadRetryCount = (int)(TarchOutPulseForPoleCounts5)firstOutputSettings.TachOutOption;
+                    tachPulseCount = (int)(TarchOutPulseForPoleCounts5)firstOutputSettings.TachOutOption;
                     break;
                 case 6:
-                    ReadRetryCount = (int)(TarchOutPulseForPoleCounts6)firstOutputSettings.TachOutOption;
+                    tachPulseCount = (int)(TarchOutPulseForPoleCounts6)firstOutputSettings.TachOutOption;
                     break;
                 case 7:
-                    ReadRetryCount = (int)(TarchOutPulseForPoleCounts7)firstOutputSettings.TachOutOption;
+                    tachPulseCount = (int)(TarchOutPulseForPoleCounts7)firstOutputSettings.TachOutOption;
                     break;
                 default: break;
             }
@@ -622,10 +622,10 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // Both commands are sent before the controls are locked. The 210 steps at 100
                     // ms give the drive about 21 seconds to run the routine.
                     communication.ExecuteSCLCommand(string.Format(
-                       AppConst.GENERAL_VENDOR_SPECIAL_CMD_5 + POLECOUNTS_AFTER_PE, ResponseText));
+                       AppConst.GENERAL_VENDOR_SPECIAL_CMD_5 + POLECOUNTS_AFTER_PE, addressPrefix));
                     TimeHelper.Delay(100, false);
                     communication.ExecuteSCLCommand(string.Format(
-                       AppConst.GENERAL_VENDOR_SPECIAL_CMD_5 + POLECOUNTS_PRE_PE, ResponseText));
+                       AppConst.GENERAL_VENDOR_SPECIAL_CMD_5 + POLECOUNTS_PRE_PE, addressPrefix));
                     //Disable the buttons
                     openButton.Enabled = false;
                     saveToolButton.Enabled = false;
@@ -648,7 +648,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     autoTuneButton.Enabled = true;
                     mainTabs.Enabled = true;
 
-                    communication.ExecuteSCLCommand(string.Format(AppConst.GENERAL_VENDOR_SPECIAL_CMD_5 + POLECOUNTS_PRE_PE, ResponseText));
+                    communication.ExecuteSCLCommand(string.Format(AppConst.GENERAL_VENDOR_SPECIAL_CMD_5 + POLECOUNTS_PRE_PE, addressPrefix));
                     TimeHelper.Delay(100, false);
 
                     // The parameters are re-read first so that the checks below see the offsets

@@ -181,9 +181,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// </summary>
         private void OnSpeedAtMaxCurrentChanged(object sender, EventArgs e)
         {
-            // The range is enforced only while AutoReconnect is true. OnMotorSelected clears it
+            // The range is enforced only while rangeChecksEnabled is true. OnMotorSelected clears it
             // while it loads motor values, so those values are not clamped partway through.
-            if (AutoReconnect)
+            if (rangeChecksEnabled)
             {
                 configModified = true;
                 // The minimum speed is kept at or below the end speed.
@@ -219,7 +219,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
             // The rates are tried from lowest to highest, and the first one that answers is kept.
             int[] baudRates = { 9600, 19200, 38400, 57600, 115200 };
-            isBusy = false;
+            baudRateFound = false;
             for (int i = 0; i < baudRates.Length; i++)
             {
                 communication.BaudRate = baudRates[i];
@@ -254,15 +254,15 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         }
                     }
 
-                    // isBusy marks that a rate answered. EnsureConnected reads it to decide
+                    // baudRateFound marks that a rate answered. EnsureConnected reads it to decide
                     // whether to try connecting.
-                    isBusy = true;
+                    baudRateFound = true;
                     break;
                 }
             }
 
             //尝试失败还原
-            if (!isBusy)
+            if (!baudRateFound)
             {
                 // When no rate answers, the port falls back to the first rate. baudRateComboBox still shows
                 // the last rate tried.
@@ -320,7 +320,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     // as soon as ConnectDrive sets firmwareCheckEnabled.
                     for (int i = 0; i < 3; i++)
                     {
-                        if (!isBusy)
+                        if (!baudRateFound)
                             return;
 
                         ConnectDrive(true);
@@ -387,7 +387,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     bool bHasWarning = false;
 
                     //读取状态寄存器
-                    PendingCommand = String.Format("{0}ASR", ResponseText);
+                    PendingCommand = String.Format("{0}ASR", addressPrefix);
                     LastResponse = "SCL Before";
 
                     string response = CommunicationHelper.ExecuteSCLCommandWithData(
@@ -497,7 +497,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                         int[] analogSwitchMasks = { 8, 16, 32, 64, 128, 256, 512, 1024, 2048, 4096, 8192, 16384 };
                         int nRsbAnalogSwitch = 0;
 
-                        this.PendingCommand = string.Format("{0}DGI", ResponseText);
+                        this.PendingCommand = string.Format("{0}DGI", addressPrefix);
                         this.LastResponse = "1111111111111111";
                         string analogSwitchCode = CommunicationHelper.ExecuteSCLCommandWithData(
                             this.communication, this.PendingCommand, this.LastResponse);
@@ -523,7 +523,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
 
                     int nRsbStatusValue = 0;
-                    this.PendingCommand = string.Format("{0}DGI", ResponseText);
+                    this.PendingCommand = string.Format("{0}DGI", addressPrefix);
                     this.LastResponse = "00000001001111001001001010100100";
                     string pinStatusCode = CommunicationHelper.ExecuteSCLCommandWithData(
                         this.communication, this.PendingCommand, this.LastResponse, 100);
@@ -555,7 +555,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     }
 
                     int nNetStatus = 0;
-                    this.PendingCommand = string.Format("{0}DGI", ResponseText);
+                    this.PendingCommand = string.Format("{0}DGI", addressPrefix);
                     this.LastResponse = "00000000110001000100100011010100";
                     string netInputStatus = CommunicationHelper.ExecuteSCLCommandWithData(
                        this.communication, this.PendingCommand, this.LastResponse);
@@ -620,7 +620,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                 dg.FilterIndex = 1;
                 // The last saved file name is suggested again. After a save it is updated to the
                 // chosen name.
-                dg.FileName = DefaultStatusText;
+                dg.FileName = saveFileName;
                 dg.InitialDirectory = string.Empty;
                 if (dg.ShowDialog() != DialogResult.OK)
                 {
@@ -634,7 +634,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     fileName += ".xml";
                 }
 
-                this.DefaultStatusText = Path.GetFileName(fileName);
+                this.saveFileName = Path.GetFileName(fileName);
 
                 // 检查数据正确性
                 BldData data = this.BuildBldData();
@@ -819,7 +819,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         {
             configModified = true;
             // Range handlers are turned off while motor values load and turned back on afterwards.
-            AutoReconnect = false;
+            rangeChecksEnabled = false;
             string errorMessage = string.Empty;
             BLLMotorData bllMotorData = new BLLMotorData();
             ELLATRO.ControlHelper.ComboBoxItem item = (ELLATRO.ControlHelper.ComboBoxItem)this.motorNameCombo.SelectedItem;
@@ -831,7 +831,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     ApplyMotorData(motordata);
                 }
             }
-            AutoReconnect = true;
+            rangeChecksEnabled = true;
         }
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             {
                 sclTerminal.AppendHistory(StringTable.Instance.GetText(2712) + sclTerminal.Command + StringTable.Instance.GetText(2718));
                 // The address prefix is put in front of the trimmed command text.
-                string command = ResponseText + sclTerminal.Command.Trim();
+                string command = addressPrefix + sclTerminal.Command.Trim();
                 // This text toggles SupperMode locally. It is still sent to the drive like any
                 // other command.
                 if (sclTerminal.Command.Trim() == ELLATRO.BLDConfigurator.Common.AppConst.SupperPassword)
@@ -963,7 +963,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     commLabel.Visible = false;
                     rs485GroupCombo.Visible = false;
                     communication.RS485Address = "";
-                    ResponseText = "";
+                    addressPrefix = "";
 
                     this.rs485AddressComboBox.Enabled = false;
                 }
@@ -975,7 +975,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     rs485GroupCombo.Visible = true;
                     // RS-485 commands are prefixed with the description text of add0 until another
                     // address is chosen.
-                    ResponseText = ELLATRO.ControlHelper.EnumDescription.GetFieldText(AppEnum.RS485Address.add0);
+                    addressPrefix = ELLATRO.ControlHelper.EnumDescription.GetFieldText(AppEnum.RS485Address.add0);
                     this.rs485AddressComboBox.Enabled = true;
                 }
 
@@ -1000,9 +1000,9 @@ namespace ELLATRO.BLDConfigurator.AppMain
         /// </summary>
         private void PausePolling()
         {
-            // m_bFlag follows the timer state. It is false while polling is paused and true once
+            // isPolling follows the timer state. It is false while polling is paused and true once
             // polling resumes.
-            this.m_bFlag = false;
+            this.isPolling = false;
 
             this.pollTimer.Stop();
             this.pollTimer.Enabled = false;
@@ -1015,7 +1015,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         {
             this.pollTimer.Enabled = true;
             this.pollTimer.Start();
-            this.m_bFlag = true;
+            this.isPolling = true;
         }
         #endregion
 

@@ -12,7 +12,7 @@ namespace ELLATRO.BLDConfigurator.AppMain {
     public partial class MainForm : System.Windows.Forms.Form {
 		private void ConnectPort(object sender, EventArgs e) {
 			PausePolling();
-			isBusy = false;
+			baudRateFound = false;
 			if (communication == null) {
 				communication = ELLATRO.Communication.CommunicationFactory.GetInstance().CreateCommunication(CommunicationFactory.CommunicationType.SerialPort);
 			}
@@ -63,19 +63,19 @@ namespace ELLATRO.BLDConfigurator.AppMain {
         }
 
 		private void ApplyRs485Address(object sender, EventArgs e) {
-            // When isBusy2 is set, the address is stored without pausing polling or resetting the
+            // When isWritingConfig is set, the address is stored without pausing polling or resetting the
             // controls.
-            if (isBusy2) {
-				ResponseText = communicationSettings.RS485Address;
-				communication.RS485Address = ResponseText;
+            if (isWritingConfig) {
+				addressPrefix = communicationSettings.RS485Address;
+				communication.RS485Address = addressPrefix;
 				return;
 			}
 			PausePolling();
 
 			string errorTitle = string.Empty;
 			try {
-				ResponseText = communicationSettings.RS485Address;
-				communication.RS485Address = ResponseText;
+				addressPrefix = communicationSettings.RS485Address;
+				communication.RS485Address = addressPrefix;
 				return;
 			} catch (Exception e1) {
 				errorTitle = Language.GetMessage("TITLE_COMMUNICATION_ERROR");
@@ -88,10 +88,10 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 		}
 		/// <summary>
 		/// Keeps the end speed at or above the minimum velocity. The clamp only runs while
-		/// AutoReconnect is true; otherwise edits pass through unchecked.
+		/// rangeChecksEnabled is true; otherwise edits pass through unchecked.
 		/// </summary>
 		private void OnMaxVelocityChanged(object sender, EventArgs e) {
-            if (AutoReconnect) {
+            if (rangeChecksEnabled) {
 				configModified = true;
 				if (motorRatedSpeedEditor.Value < motorMaxSpeedEditor.Value)
 					motorRatedSpeedEditor.Value = motorMaxSpeedEditor.Value;
@@ -102,7 +102,7 @@ namespace ELLATRO.BLDConfigurator.AppMain {
         /// value and peakCurrentBox at twice it, e.g. rated 3.5 gives caps of 3.5 and 7.0.
         /// </summary>
         private void OnCurrentLimitChanged(object sender, EventArgs e) {
-            if (AutoReconnect) {
+            if (rangeChecksEnabled) {
 				configModified = true;
 				if (motorRatedCurrentBox.Value > motorMaxCurrentBox.Value)
 					motorRatedCurrentBox.Value = motorMaxCurrentBox.Value;
@@ -111,10 +111,10 @@ namespace ELLATRO.BLDConfigurator.AppMain {
 			}
 		}
         private void OnPrimaryLimitChanged(object sender, EventArgs e) {
-            // This copies the value before the AutoReconnect check, so maxCurrentBox follows
+            // This copies the value before the rangeChecksEnabled check, so maxCurrentBox follows
             // motorMaxCurrentBox even when the clamp below is skipped.
             maxCurrentBox.Value = motorMaxCurrentBox.Value;
-            if (AutoReconnect) { 
+            if (rangeChecksEnabled) { 
 				configModified = true;
 				// Raising max to rated is the mirror of the clamp in OnCurrentLimitChanged.
 				// Together they keep max current at or above rated current.

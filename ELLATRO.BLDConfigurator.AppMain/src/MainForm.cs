@@ -25,15 +25,15 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private bool configModified;
         private bool isDataReady;
         private bool isClosing;
-        private bool isBusy;
+        private bool baudRateFound;
         private DateTime lastPollTime;
         private bool isAutoRefresh;
-        private System.Threading.Thread pollThread;
-        private bool isSaving;
+        private System.Threading.Thread scriptThread;
+        private bool isScriptRunning;
         private bool isNewFirmwareFormat;
-        private bool isReading;
-        private bool isBusy2;
-        private bool m_bFlag;
+        private bool isFileLaterThanH;
+        private bool isWritingConfig;
+        private bool isPolling;
 
         /// <summary>
         /// Values sent after AppConst.GENERAL_VENDOR_SPECIAL_CMD_5: one starts the hall sensor test,
@@ -422,7 +422,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
                     command = string.Format(StringTable.Instance.GetText(1930), new object[0]);
                 else
                     command = string.Format(StringTable.Instance.GetText(1938),
-                        ResponseText);
+                        addressPrefix);
                 string resp = CommunicationHelper.ExecuteSCLCommandWithResponse(communication, command);
                 // The response must hold at least seven characters: four for the version and three
                 // digits for the drive number. A shorter reply changes nothing, and the finally

@@ -184,7 +184,7 @@ namespace ELLATROBLDConfigurator.Tests
                     Assert.Equal(0, this.C<RadioButtonList>("controlModeList").SelectedIndex);
                     Assert.True(this.C<ComboBox>("rs485AddressComboBox").Enabled);
                     Assert.Equal(CommunicationSettingsEx.EnumCommunicationTypeEx.RS485, this.C<CommunicationSettingsEx>("communicationSettings").CommunicationType);
-                    Assert.Equal("0", this.Get("ResponseText"));
+                    Assert.Equal("0", this.Get("addressPrefix"));
                     Assert.Equal(10, this.C<MyNumericUpDown>("maxCurrentBox").Maximum);
                     Assert.Equal(20, this.C<MyNumericUpDown>("peakCurrentBox").Maximum);
                 });
@@ -277,10 +277,10 @@ namespace ELLATROBLDConfigurator.Tests
                     Assert.Equal(choices.Cast<object>(), ((ComboBox)Ui.Get(second, "tachOutBox")).Items.Cast<ComboBoxItem>().Select(item => item.Value));
                     first.TachOutOption = choices.GetValue(choices.Length - 1);
                     Assert.Equal(first.TachOutOption, second.TachOutOption);
-                    Assert.Equal(Convert.ToInt32(first.TachOutOption), this.Get("ReadRetryCount"));
+                    Assert.Equal(Convert.ToInt32(first.TachOutOption), this.Get("tachPulseCount"));
                     second.TachOutOption = choices.GetValue(1);
                     Assert.Equal(second.TachOutOption, first.TachOutOption);
-                    Assert.Equal(Convert.ToInt32(choices.GetValue(1)), this.Get("ReadRetryCount"));
+                    Assert.Equal(Convert.ToInt32(choices.GetValue(1)), this.Get("tachPulseCount"));
                 }
 
                 // The tach choice is shown for an output set to the tach signal only.
@@ -446,7 +446,7 @@ namespace ELLATROBLDConfigurator.Tests
                 List<byte> written = null;
                 Ui.Run(() =>
                 {
-                    Assert.Equal(new[] { "1", "1", "1" }, new[] { settings.RS485Address, this.Get("ResponseText"), this.Link.RS485Address });
+                    Assert.Equal(new[] { "1", "1", "1" }, new[] { settings.RS485Address, this.Get("addressPrefix"), this.Link.RS485Address });
                     written = this.Link.ExecuteACLCommand("! ac;BL*", 184);
                     Assert.Equal("WRITTEN".PadRight(54), Encoding.ASCII.GetString(written.Take(54).ToArray()));
                     Assert.Equal(this.Call("BuildConfigPackage"), written);
@@ -499,9 +499,9 @@ namespace ELLATROBLDConfigurator.Tests
                 Assert.Equal(Describe(saved), Describe(opened));
 
                 // Loaded as the open button does: without the clamps.
-                this.Set("AutoReconnect", false);
+                this.Set("rangeChecksEnabled", false);
                 this.Call("LoadBldData", opened, true);
-                this.Set("AutoReconnect", true);
+                this.Set("rangeChecksEnabled", true);
                 Assert.Equal("BLD10", this.C<ComboBox>("deviceComboBox").Text);
                 Assert.Equal("XMLMOTOR", this.C<TextBox>("motorNameBox").Text);
                 Assert.Equal(Describe(saved), Describe(this.Call("BuildBldData")));
@@ -546,7 +546,7 @@ namespace ELLATROBLDConfigurator.Tests
                 // An open leaves these set until the next write.
                 Ui.Run(() =>
                 {
-                    this.Set("AutoReconnect", true);
+                    this.Set("rangeChecksEnabled", true);
                     this.Set("isClosing", false);
                 });
                 Directory.Delete(folder, true);
@@ -646,7 +646,7 @@ namespace ELLATROBLDConfigurator.Tests
             });
             DateTime start = DateTime.Now;
             this.ClickRun();
-            Assert.True(Ui.WaitFor(() => !(bool)this.Get("isSaving")));
+            Assert.True(Ui.WaitFor(() => !(bool)this.Get("isScriptRunning")));
             Assert.True(DateTime.Now - start >= TimeSpan.FromMilliseconds(400));
             try
             {
@@ -658,7 +658,7 @@ namespace ELLATROBLDConfigurator.Tests
                 this.ClickRun();
                 Assert.True(Ui.WaitFor(() => history.Lines.Count(line => line == "DGI") >= 3));
                 this.ClickRun();
-                Assert.True(Ui.WaitFor(() => !(bool)this.Get("isSaving") && !((Thread)this.Get("pollThread")).IsAlive));
+                Assert.True(Ui.WaitFor(() => !(bool)this.Get("isScriptRunning") && !((Thread)this.Get("scriptThread")).IsAlive));
             }
             finally
             {
@@ -793,7 +793,7 @@ namespace ELLATROBLDConfigurator.Tests
                 Ui.Answer(DialogResult.OK, () => settings.CommunicationType = CommunicationSettingsEx.EnumCommunicationTypeEx.RS485);
                 Ui.Run(() =>
                 {
-                    Assert.Equal("0", this.Get("ResponseText"));
+                    Assert.Equal("0", this.Get("addressPrefix"));
                     Assert.True(this.C<ComboBox>("rs485GroupCombo").Visible);
                     Assert.Equal(DriveStandIn.Baud, this.Link.BaudRate);
                     Assert.Equal(DriveStandIn.Status.ToString("X4"), CommunicationHelper.ExecuteSCLCommandWithResponse(this.Link, "0ASR"));
@@ -801,7 +801,7 @@ namespace ELLATROBLDConfigurator.Tests
                 Ui.Answer(DialogResult.OK, () => settings.RS485Address = "1");
                 Ui.Run(() =>
                 {
-                    Assert.Equal(new object[] { "1", "1" }, new[] { this.Get("ResponseText"), this.Link.RS485Address });
+                    Assert.Equal(new object[] { "1", "1" }, new[] { this.Get("addressPrefix"), this.Link.RS485Address });
                     Assert.Empty(CommunicationHelper.ExecuteSCLCommandWithResponse(this.Link, "1ASR"));
                 });
 
@@ -822,7 +822,7 @@ namespace ELLATROBLDConfigurator.Tests
                 Ui.Answer(DialogResult.OK, () => settings.RS485Address = "0");
                 Ui.Answer(DialogResult.OK, () => settings.CommunicationType = CommunicationSettingsEx.EnumCommunicationTypeEx.RS232);
             }
-            Ui.Run(() => Assert.Equal(string.Empty, this.Get("ResponseText")));
+            Ui.Run(() => Assert.Equal(string.Empty, this.Get("addressPrefix")));
 
             Assert.Empty(Ui.Answer(DialogResult.OK, () => this.C<ToolStrip>("toolBar").Items["reconnectToolButton"].PerformClick()));
             Ui.Run(() =>
@@ -919,7 +919,7 @@ namespace ELLATROBLDConfigurator.Tests
         /// </summary>
         private void SetNumbers(int first)
         {
-            this.Set("AutoReconnect", false);
+            this.Set("rangeChecksEnabled", false);
             foreach (FieldInfo field in typeof(MainForm).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
             {
                 object control = field.GetValue(this.Main);
@@ -930,7 +930,7 @@ namespace ELLATROBLDConfigurator.Tests
                     first += first > 0 ? 1 : 0;
                 }
             }
-            this.Set("AutoReconnect", true);
+            this.Set("rangeChecksEnabled", true);
         }
 
         private static Image Solid(Color color)
