@@ -895,7 +895,7 @@ namespace ELLATROBLDConfigurator.Tests
         {
             Ui.Run(() =>
             {
-                using (Form1 window = new Form1())
+                using (InputOutputSettingsForm window = new InputOutputSettingsForm())
                 {
                     window.Show();
                     Assert.True(window.Visible);

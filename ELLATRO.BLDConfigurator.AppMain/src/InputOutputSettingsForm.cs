@@ -13,7 +13,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
     /// selectors plus an option list; control names and captions are looked up by number in the
     /// shared string table.
     /// </summary>
-    public class Form1 : Form
+    public class InputOutputSettingsForm : Form
     {
         /// <summary>
         /// Stays null unless a component registers here, so Dispose checks it before use.
@@ -45,7 +45,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
         private Label labelOutput1;
         private Label labelSelection;
 
-        public Form1()
+        public InputOutputSettingsForm()
         {
             InitializeComponent();
         }
@@ -65,7 +65,6 @@ namespace ELLATRO.BLDConfigurator.AppMain
 
         private void InitializeComponent()
         {
-            new ComponentResourceManager(typeof(Form1));
             tabControl = new TabControl();
             tabPageInput = new TabPage();
             tabPageOutput = new TabPage();
@@ -396,7 +395,7 @@ namespace ELLATRO.BLDConfigurator.AppMain
             labelSelection.TabIndex = 116;
             labelSelection.Text = StringTable.Instance.GetText(1888);
             // 
-            // Form1
+            // InputOutputSettingsForm
             // 
             AutoScaleDimensions = new SizeF(6f, 12f);
             AutoScaleMode = AutoScaleMode.Font;
